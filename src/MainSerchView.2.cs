@@ -8,18 +8,12 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraGrid.Views.BandedGrid;
 using WFPPublic;
 using EDBPOC.Helper;
 using CallaTor.Helper;
 using CallaTor.Server.BLL;
-using CallaTor.Server.Common;
-using CallaTor.Server;
 using DevExpress.XtraGrid.Views.Grid;
 using wfp.classlibrary;
-using WFPCommunication;
-using EDBPOCBase.Helper;
-using DevExpress.Utils;
 using Newtonsoft.Json.Linq;
 
 namespace CallaTor

@@ -15,12 +15,7 @@ using System.Windows.Forms;
 using WFPPublic;
 using wfp.classlibrary;
 using System.Web;
-using EDBCSBase;
-using Edb_TianMao.api;
-using Edb_TianMao.Result;
 using WFPSecurity;
-using Edb_ALiBaBa.CaiNiao;
-using EDB.Common;
 using Newtonsoft.Json.Linq;
 
 namespace CallaTor

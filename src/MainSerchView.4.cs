@@ -2,23 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using WFPCSBase;
 using DevExpress.XtraBars;
 using System.Drawing;
 using System.Drawing.Imaging;
 using CallaTor.Server.BLL;
 using CallaTor.Helper;
-using CallaTor.Comm;
 using CallaTor.Views;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraPrinting.Preview;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using System.Data;
 using System.Data.SqlClient;
-using CallaTor.Helper.ExcelHelper;
-using DevExpress.XtraPrinting;
-using DevExpress.XtraGrid.Views.Card;
 using DevExpress.XtraEditors.Controls;
 
 namespace CallaTor

@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using CallaTor.Server.BLL;
-using CallaTor.Server.Model;
 using System.Threading;
 using CallaTor.Controls;
 using CallaTor.Helper;

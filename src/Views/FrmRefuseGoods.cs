@@ -9,8 +9,6 @@ using wfp.classlibrary;
 using Zendazo_TaoBaoApiBase;
 using CallaTor.Models;
 using CallaTor.Helper;
-using Zendazo_TianMao;
-using Zendazo_TianMao.TradeData;
 using System.Xml.XPath;
 
 namespace CallaTor.Views

@@ -8,7 +8,6 @@ using Zendazo_TaoBaoApiBase;
 using CallaTor.Helper;
 using CallaTor.Models;
 using CallaTor.Server.BLL;
-using EDBPOCBase.Server.BLL;
 using EDBPOC.Helper;
 using wfp.classlibrary;
 

@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Zendazo_TaoBaoApiBase;
-using Zendazo_TianMao;
 using CallaTor.Helper;
 using CallaTor.Server.BLL;
 using EDBPOC.Helper;

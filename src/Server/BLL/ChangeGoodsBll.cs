@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Data;
 using CallaTor.Server.DAL;
-using CallaTor.Helper.Common;
+using static CallaTor.Helper.Common;
 using Edb_TianMao;
 
 namespace CallaTor.Server.BLL

@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using System.Data;
-using CallaTor.Helper.Common;
+using static CallaTor.Helper.Common;
 using WFPPublic;
 using System.Windows.Forms;
 using Newtonsoft.Json;
-using Edb_YouZan;
 using Edb_TianMao;
-using Edb_ALiBaBa;
 
 namespace CallaTor.Server.DAL
 {
