@@ -128,6 +128,14 @@ namespace CallaTor
             }
         }
 
+        /// <summary>
+        /// 阿里巴巴同意退货：平台接口不支持，请在阿里后台操作
+        /// </summary>
+        private void AgreeReturn()
+        {
+            MessageBox.Show("阿里巴巴平台接口不支持同意退货功能！请手动在阿里后台操作！");
+        }
+
         private void barRefuseToReturn_ItemClick(object sender, ItemClickEventArgs e)
         {
             try

@@ -54,11 +54,11 @@ namespace CallaTor.Views
 
         public override void OKbutton_Click(object sender, EventArgs e)
         {
+            RefuseDetail = RefuseTextbox.Text.Trim();
             if ((Question.单据来源 == "线上下载" && Question.售后类型 == "退货退款" && Question.平台类型 == "天猫")
                 || Question.平台类型 == "淘宝"
                 || (Question.单据来源 == "线上下载" && Question.售后类型 == "仅退款" && Question.平台类型 == "有赞"))
             {
-                RefuseDetail = RefuseTextbox.Text.Trim();
                 if (RefuseTextbox.Text.Trim().Length < 1)
                 {
                     MessageBox.Show("拒绝说明最少输入1个字");

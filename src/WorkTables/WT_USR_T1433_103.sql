@@ -33,7 +33,8 @@ CREATE TEMP TABLE 本页 AS
 SELECT 问题单编号 FROM 命中 ORDER BY rowid
 LIMIT CAST(@SYSPageRows AS INTEGER) OFFSET (CAST(@SYSPageIndex AS INTEGER) - 1) * CAST(@SYSPageRows AS INTEGER);
 
--- T1 问题单
+-- T1 问题单，其后每个自定义字段一列（列名 TC1604，值为 自定义字段值）
+CREATE TEMP TABLE 问题单页 AS
 SELECT q.问题单编号, q.提示, q.外部平台单号, q.外部平台售后单号, IFNULL(s.店铺名称, q.店铺编号) AS 店铺, q.买家ID, q.退货原因,
        q.售后类型, q.退款状态, q.退货状态, q.是否同意退货, q.付款时间, q.申请时间, q.超时时间,
        q.寄出快递公司, q.寄出快递单号, q.退回快递公司, q.退回快递单号, q.导入标记,
@@ -45,6 +46,9 @@ SELECT q.问题单编号, q.提示, q.外部平台单号, q.外部平台售后�
        q.买家地址, q.换货地址, q.客服备注, q.内部便签
 FROM 本页 p JOIN 问题单 q ON q.问题单编号 = p.问题单编号 LEFT JOIN 店铺 s ON s.店铺编号 = q.店铺编号
 ORDER BY p.rowid;
+SELECT 'SELECT t.*' || IFNULL(group_concat(', (SELECT 值 FROM 自定义字段值 z WHERE z.问题单编号 = t.问题单编号 AND z.TC1603 = '''
+       || TC1603 || ''') AS "' || TC1604 || '"', ''), '') || ' FROM 问题单页 t ORDER BY t.rowid' AS EXEC
+FROM 自定义字段定义;
 
 -- T2 分页
 SELECT (SELECT COUNT(*) FROM 命中) AS sysrowscount, '20,50,100,200' AS SYSPageSizeList;

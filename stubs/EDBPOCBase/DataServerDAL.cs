@@ -73,18 +73,12 @@ namespace EDBPOCBase
                             Upload(con, "upload" + (i + 1), upds.Tables[i]);
                         }
                     }
-                    using (SqliteCommand cmd = new SqliteCommand(sql, con))
-                    {
-                        foreach (Match m in Regex.Matches(sql, @"@(\w+)"))
-                        {
-                            string key = m.Groups[1].Value;
-                            if (cmd.Parameters.Contains("@" + key)) continue;
-                            string v;
-                            if (!param.TryGetValue(key, out v) && key == "wfpuser") v = loginuser;
-                            cmd.Parameters.Add(new SqliteParameter("@" + key, (object)v ?? DBNull.Value));
-                        }
-                        return Read(cmd);
-                    }
+                    DataSet ds = new DataSet();
+                    DataTable status = ds.Tables.Add("Table");
+                    status.Columns.Add("err");
+                    status.Rows.Add("");
+                    Run(con, sql, ds);
+                    return ds;
                 }
             }
             catch (Exception ex)
@@ -136,35 +130,51 @@ namespace EDBPOCBase
             }
         }
 
-        /// <summary>读出各结果集（列均为文本），前加状态表</summary>
-        private static DataSet Read(SqliteCommand cmd)
+        /// <summary>
+        /// 执行一批 SQL（@键 取自 param），各结果集（列均为文本）依次加入 ds。
+        /// 只有一列 EXEC 的结果集不返回：其各行为 SQL，就地执行（如 SQL Server 的 EXEC 动态 SQL）
+        /// </summary>
+        private void Run(SqliteConnection con, string sql, DataSet ds)
         {
-            DataSet ds = new DataSet();
-            DataTable status = ds.Tables.Add("Table");
-            status.Columns.Add("err");
-            status.Rows.Add("");
-            using (SqliteDataReader rd = cmd.ExecuteReader())
+            using (SqliteCommand cmd = new SqliteCommand(sql, con))
             {
-                do
+                foreach (Match m in Regex.Matches(sql, @"@(\w+)"))
                 {
-                    if (rd.FieldCount == 0) continue;
-                    DataTable dt = ds.Tables.Add("Table" + ds.Tables.Count);
-                    for (int i = 0; i < rd.FieldCount; i++)
+                    string key = m.Groups[1].Value;
+                    if (cmd.Parameters.Contains("@" + key)) continue;
+                    string v;
+                    if (!param.TryGetValue(key, out v) && key == "wfpuser") v = loginuser;
+                    cmd.Parameters.Add(new SqliteParameter("@" + key, (object)v ?? DBNull.Value));
+                }
+                using (SqliteDataReader rd = cmd.ExecuteReader())
+                {
+                    do
                     {
-                        dt.Columns.Add(rd.GetName(i));
-                    }
-                    while (rd.Read())
-                    {
-                        object[] row = new object[rd.FieldCount];
-                        for (int i = 0; i < row.Length; i++)
+                        if (rd.FieldCount == 0) continue;
+                        if (rd.FieldCount == 1 && rd.GetName(0) == "EXEC")
                         {
-                            row[i] = rd.IsDBNull(i) ? (object)DBNull.Value : Convert.ToString(rd.GetValue(i), CultureInfo.InvariantCulture);
+                            List<string> batch = new List<string>();
+                            while (rd.Read()) if (!rd.IsDBNull(0)) batch.Add(rd.GetString(0));
+                            foreach (string s in batch) Run(con, s, ds);
+                            continue;
                         }
-                        dt.Rows.Add(row);
-                    }
-                } while (rd.NextResult());
+                        DataTable dt = ds.Tables.Add("Table" + ds.Tables.Count);
+                        for (int i = 0; i < rd.FieldCount; i++)
+                        {
+                            dt.Columns.Add(rd.GetName(i));
+                        }
+                        while (rd.Read())
+                        {
+                            object[] row = new object[rd.FieldCount];
+                            for (int i = 0; i < row.Length; i++)
+                            {
+                                row[i] = rd.IsDBNull(i) ? (object)DBNull.Value : Convert.ToString(rd.GetValue(i), CultureInfo.InvariantCulture);
+                            }
+                            dt.Rows.Add(row);
+                        }
+                    } while (rd.NextResult());
+                }
             }
-            return ds;
         }
 
         #endregion

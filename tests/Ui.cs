@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace CallaTor.Tests
+{
+    /// <summary>
+    /// Runs a test on a UI thread of its own and answers the modal boxes that would block it:
+    /// a dialog of a type a test names gets the test's action; a message box is noted in <see cref="Messages"/>
+    /// and answered with its first button (OK / Yes), or with <see cref="BoxAnswers"/> when the test queued one.
+    /// </summary>
+    public static class Ui
+    {
+        public static readonly List<string> Messages = new List<string>();
+        public static readonly Queue<DialogResult> BoxAnswers = new Queue<DialogResult>();
+        static readonly Dictionary<Type, Action<Form>> dialogs = new Dictionary<Type, Action<Form>>();
+        static readonly HashSet<Form> handled = new HashSet<Form>();
+
+        /// <summary>What the test does when a dialog of type T opens.</summary>
+        public static void OnDialog<T>(Action<T> act) where T : Form
+        {
+            dialogs[typeof(T)] = f => act((T)f);
+        }
+
+        public static void Run(Action body)
+        {
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                Messages.Clear(); BoxAnswers.Clear(); dialogs.Clear(); handled.Clear();
+                var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                timer.Tick += (s, e) => Answer();
+                timer.Start();
+                try { body(); }
+                catch (Exception ex) { error = ex; }
+                finally
+                {
+                    timer.Stop();
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            if (error != null) throw new Exception(error.Message, error);
+        }
+
+        /// <summary>Lets the window process what is queued (painting, focus, events).</summary>
+        public static void Pump()
+        {
+            for (int i = 0; i < 5; i++) { Application.DoEvents(); Thread.Sleep(10); }
+        }
+
+        static void Answer()
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (!f.Modal || !f.Visible || handled.Contains(f)) continue;
+                handled.Add(f);
+                FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                if (text != null)
+                {
+                    Messages.Add((string)text.GetValue(f));
+                    var buttons = (MessageBoxButtons)f.GetType().GetField("msgbox_buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                    f.DialogResult = BoxAnswers.Count > 0 ? BoxAnswers.Dequeue()
+                        : buttons == MessageBoxButtons.YesNo || buttons == MessageBoxButtons.YesNoCancel ? DialogResult.Yes : DialogResult.OK;
+                }
+                else if (dialogs.ContainsKey(f.GetType()))
+                {
+                    dialogs[f.GetType()](f);
+                }
+                else
+                {
+                    Messages.Add("unanswered " + f.GetType().Name);
+                    f.DialogResult = DialogResult.Cancel;
+                }
+                return;
+            }
+        }
+    }
+}
