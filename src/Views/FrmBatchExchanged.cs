@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
+using CallaTor.Helper;
 using CallaTor.Server.BLL;
 
 namespace CallaTor.Views
@@ -113,6 +114,7 @@ namespace CallaTor.Views
             this.gvQuestions.GridControl = this.gcQuestions;
             this.gvQuestions.Name = "gvQuestions";
             this.gvQuestions.OptionsView.ShowGroupPanel = false;
+            this.gvQuestions.RowCellClick += new RowCellClickEventHandler(Common.GridRowCellClick);   //单击“选择”勾选
             string[] fields = { "选择", "问题单号", "外部平台售后单号", "店铺", "买家ID", "申请时间", "退货原因", "卖家退货地址" };
             for (int i = 0; i < fields.Length; i++)
             {
@@ -122,7 +124,7 @@ namespace CallaTor.Views
                 column.Name = "col" + fields[i];
                 column.Visible = true;
                 column.VisibleIndex = i;
-                column.OptionsColumn.AllowEdit = i == 0;
+                column.OptionsColumn.AllowEdit = false;
                 this.gvQuestions.Columns.Add(column);
             }
             this.btnAgree.Location = new Point(716, 422);

@@ -36,6 +36,7 @@ namespace CallaTor.Views
             this.查询列表 = 查询列表;
             this.Text = 名称 + "维护";
             label1.Text = 名称;
+            ClientSize = new Size(btnAdd.Right + 12, btnClose.Bottom + 12);
             LoadList();
         }
 
@@ -135,7 +136,7 @@ namespace CallaTor.Views
             this.btnAdd.TabIndex = 1;
             this.btnAdd.Text = "添加";
             this.btnAdd.Click += new EventHandler(this.btnAdd_Click);
-            this.lstItems.ItemHeight = 12;
+            this.lstItems.IntegralHeight = false;
             this.lstItems.Location = new Point(12, 66);
             this.lstItems.Name = "lstItems";
             this.lstItems.Size = new Size(200, 220);

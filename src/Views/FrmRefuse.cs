@@ -92,22 +92,22 @@ namespace CallaTor.Views
         /// </summary>
         private void SetLayout(bool showReason, bool showPicture)
         {
-            int y = 157;
+            int y = RefuseTextbox.Bottom + 6;
             label2.Visible = cb_refuseReason.Visible = showReason;
             if (showReason)
             {
-                label2.Top = y + 3;
                 cb_refuseReason.Top = y;
-                y += 36;
+                label2.Top = y + 3;
+                y = cb_refuseReason.Bottom + 10;
             }
             Checkbutton.Visible = pictureBox.Visible = showPicture;
             if (showPicture)
             {
                 Checkbutton.Top = pictureBox.Top = y;
-                y += 175;
+                y = pictureBox.Bottom + 10;
             }
             OKbutton.Top = Cancelbutton.Top = y;
-            ClientSize = new Size(512, y + 41);
+            ClientSize = new Size(ClientSize.Width, OKbutton.Bottom + 15);
         }
 
         /// <summary>

@@ -635,10 +635,14 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         const int Invalid = GridControl.InvalidRowHandle;
 
+        /// <summary>图片列没有图片时显示的空图</summary>
+        static readonly Image NoImage = new Bitmap(1, 1);
+
         GridControl attached;
         DataView view;
         int focused = Invalid, pending = Invalid, version, initializing, syncing, queued, indicatorWidth = -1;
-        bool mousePressed;
+        bool mousePressed, listChanging;
+        BindingSource source;
         GridColumn lastColumn;
 
         #region 构造与属性
@@ -908,13 +912,15 @@ namespace DevExpress.XtraGrid.Views.Grid
             object ds = attached?.DataSource;
             view = ds as DataView ?? (ds as DataTable)?.DefaultView;
             pending = Invalid;
-            if (view != null)
-            {
-                if (Columns.Count == 0) PopulateColumns();
-                view.ListChanged += ViewListChanged;
-            }
+            source = null;
             int prev = focused;
             focused = RowCount > 0 ? 0 : Invalid;
+            if (view != null)
+            {
+                view.ListChanged += ViewListChanged;
+                source = new BindingSource { DataSource = view };
+                if (Columns.Count == 0) PopulateColumns();
+            }
             SyncGrid(2);
             if (focused != prev || focused >= 0) RaiseFocusedRowChanged(prev);
         }
@@ -954,10 +960,19 @@ namespace DevExpress.XtraGrid.Views.Grid
             SelectionChanged?.Invoke(this, new SelectionChangedEventArgs());
         }
 
-        /// <summary>数据源的行增删后焦点行仍在范围内；字段增删后重排列</summary>
+        /// <summary>
+        /// 数据的行增删后焦点行仍在范围内；字段增删后重排列。
+        /// 本处理先于表格（经 BindingSource）收到通知：在这条消息处理完之前表格当前单元格的改变都不是用户做的
+        /// </summary>
         void ViewListChanged(object sender, ListChangedEventArgs e)
         {
             if (e.ListChangedType == ListChangedType.ItemChanged) return;
+            DataGridView g = attached.Grid;
+            if (!listChanging && g.IsHandleCreated)
+            {
+                listChanging = true;
+                g.BeginInvoke((Action)(() => listChanging = false));
+            }
             if (e.ListChangedType >= ListChangedType.PropertyDescriptorAdded)
             {
                 SyncGrid(2);
@@ -1003,7 +1018,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         #region 表格同步
         /// <summary>表格与本视图一致（同一数据、同样行数）</summary>
-        bool InSync => attached != null && attached.Grid.DataSource == (object)view && attached.Grid.Rows.Count == RowCount;
+        bool InSync => attached != null && attached.Grid.DataSource == (object)source && attached.Grid.Rows.Count == RowCount;
 
         /// <summary>
         /// 让表格跟上本视图：1 只同步当前行，2 并重建列与数据源。表格已有句柄时合并到消息循环中做（不在表格事件中重入）
@@ -1036,12 +1051,20 @@ namespace DevExpress.XtraGrid.Views.Grid
                         cols[i].visibleIndex = i;
                         g.Columns.Add(MakeColumn(cols[i]));
                     }
-                    if (g.DataSource != (object)view) g.DataSource = view;
+                    BindingSource old = g.DataSource as BindingSource;
+                    if (old != source)
+                    {
+                        g.DataSource = source;
+                        if (old != null) old.DataSource = null;
+                    }
                     ApplyOptions();
                 }
                 if (InSync && g.Columns.Count > 0)
-                    g.CurrentCell = focused >= 0 ? g[g.CurrentCell?.ColumnIndex ?? 0, focused] : null;
-                lastColumn = FocusedColumn;
+                {
+                    int ci = g.Columns.Cast<DataGridViewColumn>().FirstOrDefault(c => c.Tag == lastColumn)?.Index ?? 0;
+                    g.CurrentCell = focused >= 0 ? g[ci, focused] : null;
+                }
+                lastColumn = FocusedColumn ?? lastColumn;
             }
             finally { syncing--; }
         }
@@ -1057,7 +1080,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             else if (button != null && !(button is RepositoryItemComboBox))
                 d = new DataGridViewButtonColumn { Text = button.Buttons.FirstOrDefault(b => b.Visible)?.Caption, UseColumnTextForButtonValue = true };
             else if (c.ColumnEdit is RepositoryItemPictureEdit || c.ColumnEdit is RepositoryItemImageEdit)
-                d = new DataGridViewImageColumn { DefaultCellStyle = { NullValue = null } };
+                d = new DataGridViewImageColumn();
             else
                 d = new DataGridViewTextBoxColumn();
             d.Tag = c;
@@ -1095,20 +1118,23 @@ namespace DevExpress.XtraGrid.Views.Grid
         #endregion
 
         #region 表格事件（用户操作）
-        /// <summary>用户换了当前单元格：FocusedColumnChanged、换焦点行；不是用户操作（表格没有焦点）时恢复为本视图的焦点行</summary>
+        /// <summary>
+        /// 用户（有焦点的表格中）换了当前单元格：FocusedColumnChanged、换焦点行；
+        /// 其他原因的改变（表格没有焦点、数据源的行刚增删或重置、表格还没跟上本视图）恢复为本视图的焦点行
+        /// </summary>
         void GridCurrentCellChanged(object sender, EventArgs e)
         {
             if (syncing > 0) return;
-            DataGridView g = attached.Grid;
-            if (!g.ContainsFocus)
+            DataGridViewCell cur = attached.Grid.CurrentCell;
+            if (cur == null || listChanging || !attached.Grid.ContainsFocus || !InSync)
             {
                 SyncGrid(1);
                 return;
             }
-            GridColumn col = FocusedColumn, prev = lastColumn;
+            GridColumn col = (GridColumn)cur.OwningColumn.Tag, prev = lastColumn;
             lastColumn = col;
             if (col != prev) FocusedColumnChanged?.Invoke(this, new FocusedColumnChangedEventArgs(prev, col));
-            if (g.CurrentCell != null && g.CurrentCell.RowIndex != focused) ChangeFocus(g.CurrentCell.RowIndex);
+            if (cur.RowIndex != focused) ChangeFocus(cur.RowIndex);
         }
 
         /// <summary>单击单元格：RowCellClick，再打开可编辑单元格的编辑器</summary>
@@ -1163,6 +1189,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             DataGridView g = attached.Grid;
             GridColumn c = Col(e.ColumnIndex);
             if (c.UnboundType != UnboundColumnType.Bound && !(g.Columns[e.ColumnIndex] is DataGridViewButtonColumn)) e.Value = GetRowCellValue(e.RowIndex, c);
+            if (g.Columns[e.ColumnIndex] is DataGridViewImageColumn && !(e.Value is Image)) e.Value = NoImage;
             if (RowStyle == null && RowCellStyle == null && CustomDrawCell == null) return;
             AppearanceObject a = new AppearanceObject();
             RowStyle?.Invoke(this, new RowStyleEventArgs(e.RowIndex, a));
