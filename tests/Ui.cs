@@ -18,6 +18,7 @@ namespace CallaTor.Tests
         public static readonly Queue<DialogResult> BoxAnswers = new Queue<DialogResult>();
         static readonly Dictionary<Type, Action<Form>> dialogs = new Dictionary<Type, Action<Form>>();
         static readonly HashSet<Form> handled = new HashSet<Form>();
+        static DateTime started;
 
         /// <summary>What the test does when a dialog of type T opens.</summary>
         public static void OnDialog<T>(Action<T> act) where T : Form
@@ -31,6 +32,7 @@ namespace CallaTor.Tests
             var thread = new Thread(() =>
             {
                 Messages.Clear(); BoxAnswers.Clear(); dialogs.Clear(); handled.Clear();
+                started = DateTime.Now;
                 var timer = new System.Windows.Forms.Timer { Interval = 50 };
                 timer.Tick += (s, e) => Answer();
                 timer.Start();
@@ -56,6 +58,13 @@ namespace CallaTor.Tests
 
         static void Answer()
         {
+            if ((DateTime.Now - started).TotalSeconds > 120)
+            {
+                // a test that hangs on a box it did not expect: close the boxes so that it ends and fails
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList()) f.DialogResult = DialogResult.Cancel;
+                if (!Messages.Contains("timeout")) Messages.Add("timeout");
+                return;
+            }
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (!f.Modal || !f.Visible || handled.Contains(f)) continue;
@@ -70,7 +79,9 @@ namespace CallaTor.Tests
                 }
                 else if (dialogs.ContainsKey(f.GetType()))
                 {
-                    dialogs[f.GetType()](f);
+                    // posted, so that a box the action opens is answered by the next tick
+                    Action<Form> act = dialogs[f.GetType()];
+                    f.BeginInvoke(new Action(() => act(f)));
                 }
                 else
                 {

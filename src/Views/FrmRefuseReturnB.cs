@@ -67,10 +67,6 @@ namespace CallaTor.Views
             {
                 MessageBox.Show("拒绝说明最多输入100个字");
             }
-            else if (Question.单据来源 == "手工创建")
-            {
-                this.DialogResult = DialogResult.Yes;
-            }
             else
             {
                 if (Question.平台类型 == "天猫" && Question.售后类型 != "换货")

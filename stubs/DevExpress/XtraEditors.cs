@@ -167,6 +167,13 @@ namespace DevExpress.XtraEditors
 
         /// <summary>结束初始化</summary>
         public void EndInit() { }
+
+        /// <summary>显示时按设计器最后设定的方向与分隔位置排列面板（设计器的 ResumeLayout(false) 不排列）</summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            PerformLayout();
+        }
     }
 }
 

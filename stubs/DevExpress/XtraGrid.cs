@@ -1044,6 +1044,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 if (level == 2)
                 {
+                    //Mono 清列时不复位横向滚动的首列，重建列时重画会越界：先滚回最左
+                    if (g.HorizontalScrollingOffset > 0 && g.CurrentCell != null) g.CurrentCell = g[0, g.CurrentCell.RowIndex];
                     g.Columns.Clear();
                     var cols = VisibleColumns();
                     for (int i = 0; i < cols.Count; i++)
