@@ -182,7 +182,7 @@ namespace CallaTor
             }
             else
             {
-                barBackProduct.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
+                barSava.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
             }
             if (_receiptsType.Equals("手工创建"))
             {

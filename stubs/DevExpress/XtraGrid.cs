@@ -1180,6 +1180,17 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (syncing > 0 || e.RowIndex < 0 || e.ColumnIndex < 0) return;
             GridColumn c = Col(e.ColumnIndex);
             if (c.UnboundType != UnboundColumnType.Bound) return;
+            RepositoryItemLookUpEdit lookUp = c.ColumnEdit as RepositoryItemLookUpEdit;
+            DataTable list = lookUp == null ? null : lookUp.DataSource as DataTable;
+            DataRow row = GetDataRow(e.RowIndex);
+            if (list != null && row != null)
+            {
+                // Mono 的下拉列写回的是显示文本：换成值
+                DataRow item = list.Select().FirstOrDefault(r => r[lookUp.DisplayMember].ToString() == row[c.FieldName].ToString());
+                syncing++;
+                try { if (item != null) row[c.FieldName] = item[lookUp.ValueMember]; }
+                finally { syncing--; }
+            }
             pending = e.RowIndex;
             CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(e.RowIndex, c, GetRowCellValue(e.RowIndex, c)));
         }
