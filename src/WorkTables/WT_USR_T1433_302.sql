@@ -19,10 +19,10 @@ JOIN (SELECT 订单编号, CASE WHEN length(手机) >= 7 THEN substr(手机, 1, 
   ON m.订单编号 = h.订单编号
 ORDER BY h.rowid;
 
--- T2 订单明细
+-- T2 订单明细（实际退款金额 为实数：仅退款 控件按数值筛选）
 SELECT d.订单编号, d.产品唯一标识, d.产品编号, d.是否套装, d.网店品名, d.软件品名, d.软件规格, d.条形码, d.备用条码,
        d.订货数量, d.订货数量 - IFNULL(已.数量, 0) AS 可退数量, '0' AS 申请退货数量,
-       printf('%.4f', d.成交单价) AS 成交单价, printf('%.4f', d.成交金额) AS 成交金额, '0.0000' AS 实际退款金额,
+       printf('%.4f', d.成交单价) AS 成交单价, printf('%.4f', d.成交金额) AS 成交金额, 0.0 AS 实际退款金额,
        printf('%.4f', d.销售价) AS 销售价, 'False' AS 选择
 FROM 命中 h JOIN 订单明细 d ON d.订单编号 = h.订单编号
 LEFT JOIN (SELECT m.产品唯一标识, SUM(m.申请退换补数量) AS 数量

@@ -1083,6 +1083,8 @@ namespace DevExpress.XtraGrid.Views.Grid
                 d = new DataGridViewButtonColumn { Text = button.Buttons.FirstOrDefault(b => b.Visible)?.Caption, UseColumnTextForButtonValue = true };
             else if (c.ColumnEdit is RepositoryItemPictureEdit || c.ColumnEdit is RepositoryItemImageEdit)
                 d = new DataGridViewImageColumn();
+            else if (view != null && view.Table.Columns.Contains(c.FieldName) && view.Table.Columns[c.FieldName].DataType == typeof(bool))
+                d = new DataGridViewCheckBoxColumn();
             else
                 d = new DataGridViewTextBoxColumn();
             d.Tag = c;
