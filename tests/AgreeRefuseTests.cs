@@ -101,14 +101,6 @@ namespace CallaTor.Tests
             Ui.Pump();
         }
 
-        /// <summary>
-        /// 对话框打开后要做的事：排到对话框的消息循环里做（不在应答计时器里），这样其间弹出的消息框也能被应答
-        /// </summary>
-        private static void OnDialog<T>(Action<T> act) where T : Form
-        {
-            Ui.OnDialog<T>(f => f.BeginInvoke(act, f));
-        }
-
         /// <summary>拒绝说明，点确定</summary>
         private static void Refuse(FrmRefuse f, string 说明)
         {
@@ -155,7 +147,7 @@ namespace CallaTor.Tests
             Ui.Run(() =>
             {
                 MainSerchView main = Open("Q1");
-                OnDialog<SellerAddress>(f =>
+                Ui.OnDialog<SellerAddress>(f =>
                 {
                     Field<ComboBox>(f, "AddressComboBox").SelectedIndex = 1;
                     Click(f, "btn_OK");
@@ -180,7 +172,7 @@ namespace CallaTor.Tests
             Ui.Run(() =>
             {
                 MainSerchView main = Open("Q1");
-                OnDialog<SellerAddress>(f => Click(f, "btn_OK"));
+                Ui.OnDialog<SellerAddress>(f => Click(f, "btn_OK"));
                 Press(main, "barAgreeToReturn");
                 Assert.Equal(new[] { "平台上没有售后单TB9", "同意退货失败：平台上没有售后单TB9" }, Ui.Messages);
                 Assert.Equal("未处理/待处理/待处理", TestDb.Scalar(State + "'Q1'"));
@@ -202,7 +194,7 @@ namespace CallaTor.Tests
             Ui.Run(() =>
             {
                 MainSerchView main = Open("Q1");
-                OnDialog<FrmRefuseReturnB>(f =>
+                Ui.OnDialog<FrmRefuseReturnB>(f =>
                 {
                     Refuse(f, "退回商品已影响二次销售");
                     typeof(FrmRefuse).GetField("filepath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, picture);
@@ -229,7 +221,7 @@ namespace CallaTor.Tests
             Ui.Run(() =>
             {
                 MainSerchView main = Open("Q1");
-                OnDialog<RefundMessage>(f =>
+                Ui.OnDialog<RefundMessage>(f =>
                 {
                     Field<TextBox>(f, "txtCode").Text = "1";
                     Click(f, "btnOK");
@@ -291,7 +283,7 @@ namespace CallaTor.Tests
             Platform("('TB2', '淘宝', '仅退款', 2000)");
             Ui.Run(() =>
             {
-                OnDialog<FrmRefuseRefundB>(f => Refuse(f, "商品未收到不退款"));
+                Ui.OnDialog<FrmRefuseRefundB>(f => Refuse(f, "商品未收到不退款"));
                 foreach (string q in new[] { "Q1", "Q2" })
                 {
                     MainSerchView main = Open(q);

@@ -76,12 +76,6 @@ namespace CallaTor.Tests
             Ui.Pump();
         }
 
-        /// <summary>对话框打开后，在它自己的消息循环里做（其中弹出的消息框才有人应答）</summary>
-        private static void OnDialog<T>(Action<T> act) where T : Form
-        {
-            Ui.OnDialog<T>(f => f.BeginInvoke(new Action(() => act(f))));
-        }
-
         /// <summary>打开主界面并查询</summary>
         private static MainSerchView Open()
         {
@@ -112,7 +106,7 @@ namespace CallaTor.Tests
         /// <summary>收货对话框：第一行填正品数量，确认收货（不成功时取消）</summary>
         private static void Receive(MainSerchView main, string 正品数量)
         {
-            OnDialog<FrmReturnGoods>(f =>
+            Ui.OnDialog<FrmReturnGoods>(f =>
             {
                 Field<GridView>(f, "gvGoods").SetRowCellValue(0, "正品数量", 正品数量);
                 Click(f, "btnOK");
@@ -161,7 +155,7 @@ namespace CallaTor.Tests
             {
                 MainSerchView main = Open();
                 string reason = null;
-                OnDialog<FrmRefuseGoods>(f =>
+                Ui.OnDialog<FrmRefuseGoods>(f =>
                 {
                     reason = ((Helper.Common.ComboxData)Field<ComboBox>(f, "cb_refuseReason").SelectedItem).Value;
                     Field<TextBox>(f, "RefuseTextbox").Text = "退回商品与原商品不符";
@@ -196,7 +190,7 @@ namespace CallaTor.Tests
             {
                 MainSerchView main = Open();
                 string rows = "";
-                OnDialog<FrmBatchExchanged>(f =>
+                Ui.OnDialog<FrmBatchExchanged>(f =>
                 {
                     GridView list = Field<GridView>(f, "gvQuestions");
                     rows += list.RowCount;
