@@ -19,6 +19,7 @@ namespace CallaTor.Tests
         static readonly Dictionary<Type, Action<Form>> dialogs = new Dictionary<Type, Action<Form>>();
         static readonly HashSet<Form> handled = new HashSet<Form>();
         static DateTime started;
+        static Exception dialogError;
 
         /// <summary>What the test does when a dialog of type T opens.</summary>
         public static void OnDialog<T>(Action<T> act) where T : Form
@@ -33,6 +34,7 @@ namespace CallaTor.Tests
             {
                 Messages.Clear(); BoxAnswers.Clear(); dialogs.Clear(); handled.Clear();
                 started = DateTime.Now;
+                dialogError = null;
                 var timer = new System.Windows.Forms.Timer { Interval = 50 };
                 timer.Tick += (s, e) => Answer();
                 timer.Start();
@@ -47,6 +49,7 @@ namespace CallaTor.Tests
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             thread.Join();
+            error = error ?? dialogError;
             if (error != null) throw new Exception(error.Message, error);
         }
 
@@ -81,7 +84,11 @@ namespace CallaTor.Tests
                 {
                     // posted, so that a box the action opens is answered by the next tick
                     Action<Form> act = dialogs[f.GetType()];
-                    f.BeginInvoke(new Action(() => act(f)));
+                    f.BeginInvoke(new Action(() =>
+                    {
+                        try { act(f); }
+                        catch (Exception ex) { dialogError = ex; f.DialogResult = DialogResult.Cancel; }
+                    }));
                 }
                 else
                 {

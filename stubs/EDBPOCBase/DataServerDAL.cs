@@ -159,16 +159,24 @@ namespace EDBPOCBase
                             continue;
                         }
                         DataTable dt = ds.Tables.Add("Table" + ds.Tables.Count);
-                        for (int i = 0; i < rd.FieldCount; i++)
-                        {
-                            dt.Columns.Add(rd.GetName(i));
-                        }
+                        List<object[]> rows = new List<object[]>();
                         while (rd.Read())
                         {
                             object[] row = new object[rd.FieldCount];
+                            rd.GetValues(row);
+                            rows.Add(row);
+                        }
+                        //实数列（各值均为 REAL）为 decimal，其余为文本
+                        for (int i = 0; i < rd.FieldCount; i++)
+                        {
+                            bool real = rows.Exists(r => r[i] is double) && rows.TrueForAll(r => r[i] is double || r[i] is DBNull);
+                            dt.Columns.Add(rd.GetName(i), real ? typeof(decimal) : typeof(string));
+                        }
+                        foreach (object[] row in rows)
+                        {
                             for (int i = 0; i < row.Length; i++)
                             {
-                                row[i] = rd.IsDBNull(i) ? (object)DBNull.Value : Convert.ToString(rd.GetValue(i), CultureInfo.InvariantCulture);
+                                if (!(row[i] is DBNull)) row[i] = dt.Columns[i].DataType == typeof(decimal) ? (object)Convert.ToDecimal(row[i]) : Convert.ToString(row[i], CultureInfo.InvariantCulture);
                             }
                             dt.Rows.Add(row);
                         }
