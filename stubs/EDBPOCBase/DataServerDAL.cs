@@ -166,17 +166,22 @@ namespace EDBPOCBase
                             rd.GetValues(row);
                             rows.Add(row);
                         }
-                        //实数列（各值均为 REAL）为 decimal，其余为文本
+                        //实数列（各值均为 REAL）为 decimal，True/False 列为 bool（SQL Server 的 bit），其余为文本
                         for (int i = 0; i < rd.FieldCount; i++)
                         {
-                            bool real = rows.Exists(r => r[i] is double) && rows.TrueForAll(r => r[i] is double || r[i] is DBNull);
-                            dt.Columns.Add(rd.GetName(i), real ? typeof(decimal) : typeof(string));
+                            Type type = typeof(string);
+                            if (rows.Exists(r => !(r[i] is DBNull)))
+                            {
+                                if (rows.TrueForAll(r => r[i] is double || r[i] is DBNull)) type = typeof(decimal);
+                                else if (rows.TrueForAll(r => r[i] is DBNull || "True".Equals(r[i]) || "False".Equals(r[i]))) type = typeof(bool);
+                            }
+                            dt.Columns.Add(rd.GetName(i), type);
                         }
                         foreach (object[] row in rows)
                         {
                             for (int i = 0; i < row.Length; i++)
                             {
-                                if (!(row[i] is DBNull)) row[i] = dt.Columns[i].DataType == typeof(decimal) ? (object)Convert.ToDecimal(row[i]) : Convert.ToString(row[i], CultureInfo.InvariantCulture);
+                                if (!(row[i] is DBNull)) row[i] = Convert.ChangeType(row[i], dt.Columns[i].DataType, CultureInfo.InvariantCulture);
                             }
                             dt.Rows.Add(row);
                         }
