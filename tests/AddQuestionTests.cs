@@ -8,6 +8,7 @@ using CallaTor.Views;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Views.Grid;
 using Xunit;
+using static CallaTor.Tests.Ui;
 
 namespace CallaTor.Tests
 {
@@ -33,27 +34,6 @@ namespace CallaTor.Tests
             "SELECT group_concat(x, ',') FROM (SELECT 退换补 || 条形码 || '×' || 申请退换补数量 || '=' || printf('%g', 实际退款金额) AS x FROM 问题单明细 ORDER BY Objid)";
 
         #region 操作界面
-
-        /// <summary>私有字段（控件）</summary>
-        private static T Field<T>(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-                if (f != null) return (T)f.GetValue(o);
-            }
-            throw new MissingFieldException(o.GetType().Name, name);
-        }
-
-        /// <summary>像用户一样单击按钮：焦点先移到按钮上（表格因此提交编辑中的行）</summary>
-        private static void Click(object o, string button)
-        {
-            Button b = Field<Button>(o, button);
-            b.Focus();
-            Ui.Pump();
-            b.PerformClick();
-            Ui.Pump();
-        }
 
         /// <summary>等到条件成立（窗体处理完排队的事）</summary>
         private static void Until(Func<bool> done)

@@ -8,8 +8,8 @@ using System.Windows.Forms;
 using CallaTor.Views;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Views.Grid;
-using Mono.Data.Sqlite;
 using Xunit;
+using static CallaTor.Tests.Ui;
 
 namespace CallaTor.Tests
 {
@@ -37,44 +37,13 @@ namespace CallaTor.Tests
         /// <summary>新的平台售后单库，插入售后单：(退款编号, 平台类型, 售后类型, 金额（分）)</summary>
         private static void Platform(string values)
         {
-            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, System.Configuration.ConfigurationManager.AppSettings["PlatformDbFile"]);
-            File.Delete(file);
-            string create = (string)typeof(Zendazo_TaoBaoApiBase.TaoBaoAfterSales).Assembly.GetType("PlatformStandIn.平台售后库")
-                .GetField("建表", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            using (SqliteConnection con = new SqliteConnection("Data Source=" + file))
-            using (SqliteCommand cmd = new SqliteCommand(create + ";INSERT INTO 平台售后单 (退款编号, 平台类型, 售后类型, 金额) VALUES " + values, con))
-            {
-                con.Open();
-                cmd.ExecuteNonQuery();
-            }
+            TestDb.Platform("INSERT INTO 平台售后单 (退款编号, 平台类型, 售后类型, 金额) VALUES " + values);
         }
 
         /// <summary>平台上售后单的一列</summary>
         private static string Dispute(string 退款编号, string col)
         {
-            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, System.Configuration.ConfigurationManager.AppSettings["PlatformDbFile"]);
-            using (SqliteConnection con = new SqliteConnection("Data Source=" + file))
-            using (SqliteCommand cmd = new SqliteCommand("SELECT " + col + " FROM 平台售后单 WHERE 退款编号 = '" + 退款编号 + "'", con))
-            {
-                con.Open();
-                return Convert.ToString(cmd.ExecuteScalar());
-            }
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-                if (f != null) return (T)f.GetValue(o);
-            }
-            throw new MissingFieldException(o.GetType().Name, name);
-        }
-
-        private static void Click(object o, string button)
-        {
-            Field<Button>(o, button).PerformClick();
-            Ui.Pump();
+            return TestDb.Scalar("SELECT " + col + " FROM 平台售后单 WHERE 退款编号 = '" + 退款编号 + "'", TestDb.PlatformFile) ?? "";
         }
 
         /// <summary>打开主界面、查询，选中问题单</summary>

@@ -10,6 +10,7 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using wfp.classlibrary;
 using Xunit;
+using static CallaTor.Tests.Ui;
 
 namespace CallaTor.Tests
 {
@@ -35,12 +36,6 @@ namespace CallaTor.Tests
             "INSERT INTO 自定义字段定义 VALUES ('ZDY1', '紧急程度', 'TC_紧急', 'True');" +
             "INSERT INTO 字典 (类别, name, value, 排序) VALUES ('TC_紧急', '高', 'H', 1), ('TC_紧急', '低', 'L', 2);";
 
-        /// <summary>窗体的私有成员（控件、字段）</summary>
-        private static T F<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
-        }
-
         /// <summary>新库、本地设置放到新目录，打开主窗体</summary>
         private static MainSerchView Open(string user = "admin")
         {
@@ -59,7 +54,7 @@ namespace CallaTor.Tests
 
         private static GridView Grid(MainSerchView f, string name = "gvQuestionaryList1")
         {
-            return F<GridView>(f, name);
+            return Field<GridView>(f, name);
         }
 
         /// <summary>主表格中的问题单编号</summary>
@@ -71,20 +66,20 @@ namespace CallaTor.Tests
 
         private static void Click(MainSerchView f, string button)
         {
-            F<BarButtonItem>(f, button).PerformClick();
+            Field<BarButtonItem>(f, button).PerformClick();
             Ui.Pump();
         }
 
         private static void Search(MainSerchView f)
         {
-            F<Button>(f, "btn_serch").PerformClick();
+            Field<Button>(f, "btn_serch").PerformClick();
             Ui.Pump();
         }
 
         /// <summary>在主表格当前行改几个单元格（像用户在表格里输入），再点 保存</summary>
         private static void EditAndSave(MainSerchView f, params string[] fieldValues)
         {
-            F<GridControl>(f, "grdQuestionaryList1").Focus();
+            Field<GridControl>(f, "grdQuestionaryList1").Focus();
             for (int i = 0; i < fieldValues.Length; i += 2)
             {
                 Grid(f).SetRowCellValue(Grid(f).FocusedRowHandle, fieldValues[i], fieldValues[i + 1]);
@@ -120,17 +115,17 @@ namespace CallaTor.Tests
             Ui.Run(() =>
             {
                 MainSerchView f = Open("clerk");
-                Assert.Equal("全部", F<ComboBoxEdit>(f, "cb_afterSalesType").Text);
-                Assert.Equal(5, F<ComboBoxEdit>(f, "cb_afterSalesType").Properties.Items.Count);
+                Assert.Equal("全部", Field<ComboBoxEdit>(f, "cb_afterSalesType").Text);
+                Assert.Equal(5, Field<ComboBoxEdit>(f, "cb_afterSalesType").Properties.Items.Count);
                 foreach (string cb in new[] { "cb_onlineState", "cb_condition", "cb_OrderFrom", "cb_ReturnState", "cb_DateType", "cb_IsReturnState" })
                 {
-                    Assert.True(F<ComboBoxEdit>(f, cb).Properties.Items.Count > 1, cb);
+                    Assert.True(Field<ComboBoxEdit>(f, cb).Properties.Items.Count > 1, cb);
                 }
-                Assert.Equal("S1,S2", F<WFPDictSelect>(f, "checkedComboBoxEdit1").ValueText);
-                Assert.Equal(BarItemVisibility.Always, F<BarButtonItem>(f, "bbiAdd").Visibility);
-                Assert.Equal(BarItemVisibility.Always, F<BarButtonItem>(f, "barCancel").Visibility);
-                Assert.Equal(BarItemVisibility.Never, F<BarButtonItem>(f, "barAgreeToReturn").Visibility);
-                Assert.Equal(BarItemVisibility.Never, F<BarButtonItem>(f, "barRefuseToRefund").Visibility);
+                Assert.Equal("S1,S2", Field<WFPDictSelect>(f, "checkedComboBoxEdit1").ValueText);
+                Assert.Equal(BarItemVisibility.Always, Field<BarButtonItem>(f, "bbiAdd").Visibility);
+                Assert.Equal(BarItemVisibility.Always, Field<BarButtonItem>(f, "barCancel").Visibility);
+                Assert.Equal(BarItemVisibility.Never, Field<BarButtonItem>(f, "barAgreeToReturn").Visibility);
+                Assert.Equal(BarItemVisibility.Never, Field<BarButtonItem>(f, "barRefuseToRefund").Visibility);
             });
         }
 
@@ -152,14 +147,14 @@ namespace CallaTor.Tests
                 MainSerchView f = Open();
                 Search(f);
                 Assert.Equal("Q1,Q2,Q3", Ids(f));
-                object c = F<object>(f, control);
+                object c = Field<object>(f, control);
                 if (c is ComboBox)
                 {
                     ((ComboBox)c).SelectedIndex = ((ComboBox)c).FindStringExact(text);
                 }
                 else
                 {
-                    if (c is TextBox) F<ComboBox>(f, "cb_condition").SelectedIndex = F<ComboBox>(f, "cb_condition").FindStringExact("买家ID");
+                    if (c is TextBox) Field<ComboBox>(f, "cb_condition").SelectedIndex = Field<ComboBox>(f, "cb_condition").FindStringExact("买家ID");
                     ((Control)c).Text = text;
                 }
                 Search(f);
@@ -178,7 +173,7 @@ namespace CallaTor.Tests
                 foreach (string c in new[] { "tb_serchValue", "cb_afterSalesType", "cb_onlineState", "cb_condition", "checkedComboBoxEdit1" })
                 {
                     TestDb.Exec("UPDATE 问题单 SET 售后备注 = '" + c + "' WHERE 问题单编号 = 'Q1'");
-                    keyDown.Invoke(F<Control>(f, c), new object[] { new KeyEventArgs(Keys.Enter) });
+                    keyDown.Invoke(Field<Control>(f, c), new object[] { new KeyEventArgs(Keys.Enter) });
                     Ui.Pump();
                     Assert.Equal(c, Grid(f).GetRowCellValue(0, "售后备注"));
                 }
@@ -196,7 +191,7 @@ namespace CallaTor.Tests
                 Search(f);
                 Assert.Equal(20, Grid(f).RowCount);
                 Assert.Equal("P25", Grid(f).GetRowCellValue(0, "问题单编号"));
-                F<Button>(F<WFPC_Pager>(f, "ucPaging1"), "下页").PerformClick();
+                Field<Button>(Field<WFPC_Pager>(f, "ucPaging1"), "下页").PerformClick();
                 Ui.Pump();
                 Assert.Equal("P05,P04,P03,P02,P01", Ids(f));
             });
@@ -211,18 +206,18 @@ namespace CallaTor.Tests
                 MainSerchView f = Open();
                 Search(f);
                 Assert.Equal("杯子", Grid(f, "gv_productList").GetRowCellValue(0, "产品名称"));
-                Assert.Equal("客服说", F<MemoEdit>(f, "memoSellerMemo").Text);
-                Assert.Equal("售后说", F<MemoEdit>(f, "memoOtherMemo").Text);
+                Assert.Equal("客服说", Field<MemoEdit>(f, "memoSellerMemo").Text);
+                Assert.Equal("售后说", Field<MemoEdit>(f, "memoOtherMemo").Text);
                 Assert.Equal("13.0000", Grid(f).GetRowCellValue(0, "退款总金额")); // 实际退款 8 + 退运费 5
 
-                TabControl tabs = F<TabControl>(f, "tabControl1");
-                tabs.SelectedTab = F<TabPage>(f, "tabPage2");
+                TabControl tabs = Field<TabControl>(f, "tabControl1");
+                tabs.SelectedTab = Field<TabPage>(f, "tabPage2");
                 Assert.Equal("O1", Grid(f, "gv_SourceOrder").GetRowCellValue(0, "原订单编号"));
                 Assert.Null(Grid(f, "gv_SourceOrder").Columns["原手机"]);
                 Assert.Equal("杯子", Grid(f, "gv_sourceOrderDetail").GetRowCellValue(0, "软件品名"));
-                tabs.SelectedTab = F<TabPage>(f, "tabPage3");
+                tabs.SelectedTab = Field<TabPage>(f, "tabPage3");
                 Assert.Equal("同意退货：成功", Grid(f, "gv_logs").GetRowCellValue(0, "操作内容"));
-                tabs.SelectedTab = F<TabPage>(f, "tabPage4");
+                tabs.SelectedTab = Field<TabPage>(f, "tabPage4");
                 Assert.Equal(1, Grid(f, "gv_RelevantQDetail").RowCount);
                 Assert.Equal("Q2", Grid(f, "gv_RelevantQDetail").GetRowCellValue(0, "问题单编号"));
 
@@ -230,7 +225,7 @@ namespace CallaTor.Tests
                 Ui.Pump();
                 Assert.Equal(1, Grid(f, "gv_productList").RowCount);
                 Assert.Equal("盘子", Grid(f, "gv_productList").GetRowCellValue(0, "产品名称"));
-                Assert.Equal("", F<MemoEdit>(f, "memoSellerMemo").Text);
+                Assert.Equal("", Field<MemoEdit>(f, "memoSellerMemo").Text);
             });
         }
 
@@ -301,14 +296,14 @@ namespace CallaTor.Tests
             Ui.Run(() =>
             {
                 MainSerchView f = Open();
-                ComboBox cond = F<ComboBox>(f, "cb_condition");
+                ComboBox cond = Field<ComboBox>(f, "cb_condition");
                 cond.SelectedIndex = cond.FindStringExact("买家ID");
-                DataGridView grid = (DataGridView)typeof(GridControl).GetField("Grid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(F<GridControl>(f, "grdQuestionaryList1"));
+                DataGridView grid = (DataGridView)typeof(GridControl).GetField("Grid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Field<GridControl>(f, "grdQuestionaryList1"));
                 Drag(grid, grid.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == "退回快递单号"), 222); //用户拖列宽
                 f.Close();
 
                 f = Show();
-                Assert.Equal("买家ID", F<ComboBoxEdit>(f, "cb_condition").Text);
+                Assert.Equal("买家ID", Field<ComboBoxEdit>(f, "cb_condition").Text);
                 Assert.Equal(222, Grid(f).Columns["退回快递单号"].Width);
             });
         }
@@ -322,12 +317,12 @@ namespace CallaTor.Tests
                 MainSerchView f = Open("zendazo_c01");
                 Search(f);
                 Assert.Equal("Q1,Q2,Q3", Ids(f));
-                Bar bar2 = F<Bar>(f, "bar2");
+                Bar bar2 = Field<Bar>(f, "bar2");
                 Assert.True(bar2.ItemLinks[0].Visible);
                 Assert.All(bar2.ItemLinks.Skip(1), l => Assert.False(l.Visible));
-                Assert.False(F<Bar>(f, "bar4").Visible);
+                Assert.False(Field<Bar>(f, "bar4").Visible);
                 Assert.False(Grid(f).OptionsBehavior.Editable);
-                Assert.False(F<MemoEdit>(f, "memoOtherMemo").Enabled);
+                Assert.False(Field<MemoEdit>(f, "memoOtherMemo").Enabled);
             });
         }
     }

@@ -6,8 +6,8 @@ using System.Windows.Forms;
 using CallaTor.Views;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Views.Grid;
-using Mono.Data.Sqlite;
 using Xunit;
+using static CallaTor.Tests.Ui;
 
 namespace CallaTor.Tests
 {
@@ -33,47 +33,13 @@ namespace CallaTor.Tests
         /// <summary>新的平台售后单库，插入天猫换货单：(退款编号, 状态)</summary>
         private static void Platform(string values)
         {
-            string create = (string)typeof(Edb_TianMao.ExchangeService).Assembly.GetType("PlatformStandIn.平台售后库")
-                .GetField("建表", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            File.Delete(PlatformFile);
-            using (SqliteConnection con = new SqliteConnection("Data Source=" + PlatformFile))
-            using (SqliteCommand cmd = new SqliteCommand(create + ";INSERT INTO 平台售后单 (退款编号, 状态, 平台类型, 售后类型) SELECT *, '天猫', '换货' FROM (VALUES " + values + ")", con))
-            {
-                con.Open();
-                cmd.ExecuteNonQuery();
-            }
-        }
-
-        private static string PlatformFile
-        {
-            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, System.Configuration.ConfigurationManager.AppSettings["PlatformDbFile"]); }
+            TestDb.Platform("INSERT INTO 平台售后单 (退款编号, 状态, 平台类型, 售后类型) SELECT *, '天猫', '换货' FROM (VALUES " + values + ")");
         }
 
         /// <summary>平台上售后单的状态</summary>
         private static string Dispute(string 退款编号)
         {
-            using (SqliteConnection con = new SqliteConnection("Data Source=" + PlatformFile))
-            using (SqliteCommand cmd = new SqliteCommand("SELECT 状态 FROM 平台售后单 WHERE 退款编号 = '" + 退款编号 + "'", con))
-            {
-                con.Open();
-                return Convert.ToString(cmd.ExecuteScalar());
-            }
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-                if (f != null) return (T)f.GetValue(o);
-            }
-            throw new MissingFieldException(o.GetType().Name, name);
-        }
-
-        private static void Click(object o, string button)
-        {
-            Field<Button>(o, button).PerformClick();
-            Ui.Pump();
+            return TestDb.Scalar("SELECT 状态 FROM 平台售后单 WHERE 退款编号 = '" + 退款编号 + "'", TestDb.PlatformFile) ?? "";
         }
 
         /// <summary>打开主界面并查询</summary>

@@ -1,5 +1,7 @@
 using System;
+using System.Configuration;
 using System.IO;
+using System.Reflection;
 using Mono.Data.Sqlite;
 using Xunit;
 
@@ -30,10 +32,10 @@ namespace CallaTor.Tests
             if (sql != null) Exec(sql);
         }
 
-        /// <summary>在测试库上执行 SQL（可多条）</summary>
-        public static void Exec(string sql)
+        /// <summary>在测试库（或所给的库）上执行 SQL（可多条）</summary>
+        public static void Exec(string sql, string file = null)
         {
-            using (SqliteConnection con = new SqliteConnection("Data Source=" + File + ";Version=3"))
+            using (SqliteConnection con = new SqliteConnection("Data Source=" + (file ?? File) + ";Version=3"))
             using (SqliteCommand cmd = new SqliteCommand(sql, con))
             {
                 con.Open();
@@ -41,16 +43,31 @@ namespace CallaTor.Tests
             }
         }
 
-        /// <summary>查询测试库，返回第一行第一列的文本（无行为 null）</summary>
-        public static string Scalar(string sql)
+        /// <summary>查询测试库（或所给的库），返回第一行第一列的文本（无行为 null）</summary>
+        public static string Scalar(string sql, string file = null)
         {
-            using (SqliteConnection con = new SqliteConnection("Data Source=" + File + ";Version=3"))
+            using (SqliteConnection con = new SqliteConnection("Data Source=" + (file ?? File) + ";Version=3"))
             using (SqliteCommand cmd = new SqliteCommand(sql, con))
             {
                 con.Open();
                 object v = cmd.ExecuteScalar();
                 return v == null || v is DBNull ? null : Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture);
             }
+        }
+
+        /// <summary>平台替身的售后单库（设置 PlatformDbFile）</summary>
+        public static string PlatformFile
+        {
+            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["PlatformDbFile"]); }
+        }
+
+        /// <summary>新建平台售后单库（表结构取自平台替身）并执行插入 SQL</summary>
+        public static void Platform(string sql)
+        {
+            System.IO.File.Delete(PlatformFile);
+            string create = (string)typeof(Edb_TianMao.ExchangeService).Assembly.GetType("PlatformStandIn.平台售后库")
+                .GetField("建表", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            Exec(create + ";" + sql, PlatformFile);
         }
     }
 }

@@ -53,6 +53,27 @@ namespace CallaTor.Tests
             if (error != null) throw new Exception(error.Message, error);
         }
 
+        /// <summary>A private field (a control) of a form, a control or their bases.</summary>
+        public static T Field<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (f != null) return (T)f.GetValue(o);
+            }
+            throw new MissingFieldException(o.GetType().Name, name);
+        }
+
+        /// <summary>Clicks a button as a user does: the focus moves to it first (a grid commits the row it was editing).</summary>
+        public static void Click(object o, string button)
+        {
+            Button b = Field<Button>(o, button);
+            b.Focus();
+            Pump();
+            b.PerformClick();
+            Pump();
+        }
+
         /// <summary>Lets the window process what is queued (painting, focus, events).</summary>
         public static void Pump()
         {
