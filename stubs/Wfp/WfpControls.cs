@@ -16,7 +16,7 @@ namespace wfp.classlibrary
         #region 字段
 
         readonly TextBox 显示框 = new TextBox { ReadOnly = true, Dock = DockStyle.Fill };
-        readonly Button 下拉钮 = new Button { Text = "▼", Dock = DockStyle.Right, Width = 22, TabStop = false };
+        readonly Button 下拉钮 = new Button { Text = "▼", Dock = DockStyle.Right, Width = 22, TabStop = false, Padding = Padding.Empty, Font = new System.Drawing.Font("WenQuanYi Zen Hei", 7F) };
         readonly CheckedListBox 列表 = new CheckedListBox { CheckOnClick = true, BorderStyle = BorderStyle.None };
         readonly ToolStripDropDown 下拉 = new ToolStripDropDown { Padding = Padding.Empty };
         /// <summary>已勾选的值</summary>
