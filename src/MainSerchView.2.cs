@@ -337,7 +337,7 @@ namespace CallaTor
                 barRefuseToReturn.Enabled = false;
                 barAgreeToRefund.Enabled = false;
                 barRefuseToRefund.Enabled = false;
-                barRefuseToRefund.Enabled = false;
+                barRefuseReceive.Enabled = false;
                 barReturnGoods.Enabled = false;
                 barCancel.Enabled = false;
                 barExtraRefunds.Enabled = false;

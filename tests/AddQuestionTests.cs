@@ -1,7 +1,5 @@
 using System;
-using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using CallaTor.Controls;
 using CallaTor.Views;
@@ -64,11 +62,7 @@ namespace CallaTor.Tests
         private static void DoubleClick(GridView view, string 条形码)
         {
             int row = Enumerable.Range(0, view.RowCount).First(i => view.GetRowCellValue(i, "条形码").ToString() == 条形码);
-            DataGridView g = Grid(view);
-            Rectangle r = g.GetCellDisplayRectangle(0, row, false);
-            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(g, new object[] { new MouseEventArgs(MouseButtons.Left, 2, r.X + 3, r.Y + 3, 0) });
-            Ui.Pump();
+            Ui.ClickCell(Grid(view), 0, row, 2);
         }
 
         /// <summary>在 FrmAddQuestion 中选售后类型、按订单编号查出订单 D001，返回当前的创建控件</summary>
@@ -200,12 +194,69 @@ namespace CallaTor.Tests
                 Until(() => detail.RowCount == 3);
                 Assert.Contains("换货产品总金额不能大于退货产品总金额", Ui.Messages);
                 Assert.Equal("退B1×1=0,退B1×1=0,换B9×3=0", TestDb.Scalar(Lines));
+                //可退数量只属于退货行
+                Assert.Equal("1,1,", string.Join(",", Enumerable.Range(0, 3).Select(i => detail.GetRowCellValue(i, "可退数量"))));
 
                 detail.FocusedRowHandle = 2;
                 Field<BarButtonItem>(main, "barbDetailDelete").PerformClick();
                 Until(() => detail.RowCount == 2);
                 Assert.Contains("删除成功", Ui.Messages);
                 Assert.Equal("退B1×1=0,退B1×1=0", TestDb.Scalar(Lines));
+            });
+        }
+
+        /// <summary>
+        /// 换货：所选产品与换货列表中唯一（最后）的一行点 删除 就删掉，窗体照常可用
+        /// </summary>
+        [Fact]
+        public void 删除列表的最后一行()
+        {
+            TestDb.Fresh(Order);
+            Ui.Run(() =>
+            {
+                FrmAddQuestion f = new FrmAddQuestion();
+                f.Show();
+                UCBase uc = FindOrder(f, "rbtnExchangeGoods");
+                Edit(Field<GridView>(uc, "gvDetail"), 0, "申请退货数量", "1");
+                Ui.OnDialog<FrmAddProducts>(p =>
+                {
+                    GridView picked = Field<GridView>(p, "gv_questionDetail");
+                    Until(() => Field<GridView>(p, "gv_products").RowCount > 0);
+                    DoubleClick(Field<GridView>(p, "gv_products"), "B9");
+                    Ui.ClickCell(Grid(picked), 0, 0);
+                    Assert.Equal(0, picked.RowCount);
+                    PickProducts(p, "B9");
+                });
+                Click(uc, "btnExchangeGoods");
+                GridView list = Field<GridView>(uc, "gvExchangeList");
+                Assert.Equal("B9", list.GetRowCellValue(0, "条形码"));
+                Ui.ClickCell(Grid(list), 0, 0);
+                Assert.Equal(0, list.RowCount);
+                Assert.True(f.Visible);
+            });
+        }
+
+        /// <summary>
+        /// 补发：单击 选择 勾上一行，再 全选、取消全选：画出的勾总是行中的值（不能编辑的单元格不自己切换）
+        /// </summary>
+        [Fact]
+        public void 补发的勾选跟随行中的值()
+        {
+            TestDb.Fresh(Order);
+            Ui.Run(() =>
+            {
+                FrmAddQuestion f = new FrmAddQuestion();
+                f.Show();
+                UCBase uc = FindOrder(f, "rbtnReissue");
+                GridView gv = Field<GridView>(uc, "gvDetail");
+                DataGridView g = Grid(gv);
+                int col = g.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == "选择").Index;
+                Ui.ClickCell(g, col, 0);
+                Assert.Equal("True", gv.GetRowCellValue(0, "选择").ToString());
+                Click(uc, "btnSelectAll");
+                Assert.Equal("True,True", Ui.Ticks(g, col));
+                Click(uc, "btnSelectAll");
+                Assert.Equal("False,False", Ui.Ticks(g, col));
             });
         }
 

@@ -126,6 +126,8 @@ namespace CallaTor.Tests
                 Assert.Equal(BarItemVisibility.Always, Field<BarButtonItem>(f, "barCancel").Visibility);
                 Assert.Equal(BarItemVisibility.Never, Field<BarButtonItem>(f, "barAgreeToReturn").Visibility);
                 Assert.Equal(BarItemVisibility.Never, Field<BarButtonItem>(f, "barRefuseToRefund").Visibility);
+                //还没有列出问题单：拒绝收货不可用
+                Assert.False(Field<BarButtonItem>(f, "barRefuseReceive").Enabled);
             });
         }
 
@@ -221,8 +223,18 @@ namespace CallaTor.Tests
                 Assert.Equal(1, Grid(f, "gv_RelevantQDetail").RowCount);
                 Assert.Equal("Q2", Grid(f, "gv_RelevantQDetail").GetRowCellValue(0, "问题单编号"));
 
-                Grid(f).FocusedRowHandle = 1;
+                //单击第二行（焦点在别处，表格已滚到最右）：选中它，横向位置不变
+                DataGridView g = (DataGridView)Field<GridControl>(f, "grdQuestionaryList1").Controls[0];
+                g.Focus();
+                g.CurrentCell = g[g.ColumnCount - 1, 0];
                 Ui.Pump();
+                int offset = g.HorizontalScrollingOffset;
+                Assert.True(offset > 0);
+                Field<Button>(f, "btn_serch").Focus();
+                Ui.Pump();
+                ClickCell(g, g.ColumnCount - 1, 1);
+                Assert.Equal(1, Grid(f).FocusedRowHandle);
+                Assert.Equal(offset, g.HorizontalScrollingOffset);
                 Assert.Equal(1, Grid(f, "gv_productList").RowCount);
                 Assert.Equal("盘子", Grid(f, "gv_productList").GetRowCellValue(0, "产品名称"));
                 Assert.Equal("", Field<MemoEdit>(f, "memoSellerMemo").Text);

@@ -142,7 +142,7 @@ namespace CallaTor.Tests
         }
 
         /// <summary>
-        /// 批量换货：列出等待同意的天猫换货单，两个都选上同意；平台同意一个（寄往店铺的退货地址）、拒绝一个；
+        /// 批量换货：列出等待同意的天猫换货单，两个都单击选上同意；平台同意一个（寄往店铺的退货地址）、拒绝一个；
         /// 同意的问题单已同意退货，被拒的不变，结果逐条列出
         /// </summary>
         [Fact]
@@ -160,8 +160,10 @@ namespace CallaTor.Tests
                 {
                     GridView list = Field<GridView>(f, "gvQuestions");
                     rows += list.RowCount;
-                    list.SetRowCellValue(0, "选择", true);
-                    list.SetRowCellValue(1, "选择", true);
+                    //单击勾选：Q2 一次、Q3 三次，画出的勾与行中的值一致
+                    DataGridView g = (DataGridView)list.GridControl.Controls[0];
+                    foreach (int row in new[] { 0, 1, 1, 1 }) ClickCell(g, 0, row);
+                    Assert.Equal("True,True", Ticks(g, 0));
                     Click(f, "btnAgree");
                     rows += "/" + list.RowCount;
                     Click(f, "btnClose");

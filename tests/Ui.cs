@@ -74,6 +74,26 @@ namespace CallaTor.Tests
             Pump();
         }
 
+        /// <summary>
+        /// Clicks the middle of a grid cell as the mouse does (press, click, release);
+        /// clicks = 2 is the second press of a double-click.
+        /// </summary>
+        public static void ClickCell(DataGridView g, int column, int row, int clicks = 1)
+        {
+            System.Drawing.Rectangle r = g.GetCellDisplayRectangle(column, row, false);
+            var e = new MouseEventArgs(MouseButtons.Left, clicks, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
+            foreach (string m in new[] { "OnMouseDown", "OnMouseClick", "OnMouseUp" })
+                typeof(Control).GetMethod(m, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(g, new object[] { e });
+            Pump();
+        }
+
+        /// <summary>The ticks a check-box column draws, row by row ("True,False"): the cell's own toggled state where it has one.</summary>
+        public static string Ticks(DataGridView g, int column)
+        {
+            return string.Join(",", g.Rows.Cast<DataGridViewRow>().Select(r => (DataGridViewCheckBoxCell)r.Cells[column])
+                .Select(c => c.EditingCellValueChanged ? c.EditingCellFormattedValue : c.Value));
+        }
+
         /// <summary>Lets the window process what is queued (painting, focus, events).</summary>
         public static void Pump()
         {

@@ -357,7 +357,7 @@ INSERT INTO 按钮权限 (用户, 窗体编号, 按钮名称) VALUES
 CREATE VIEW 问题单明细列表 AS
 SELECT d.问题单编号, d.Objid, d.退换补, d.产品编号, d.产品名称, d.产品名称 AS 软件品名, d.软件规格, d.条形码, d.备用条码,
        d.产品唯一标识, d.是否套装, d.订货数量, d.申请退换补数量, d.实退到货数量,
-       d.订货数量 - d.申请退换补数量 AS 可退数量,
+       CASE WHEN d.退换补 = '退' THEN d.订货数量 - d.申请退换补数量 END AS 可退数量,
        printf('%.4f', d.成交单价) AS 成交单价, printf('%.4f', d.申请退款金额) AS 申请退款金额,
        printf('%.4f', d.实际退款金额) AS 实际退款金额, printf('%.4f', d.建议退款金额) AS 建议退款金额,
        d.正品数量, d.次品数量, d.正品仓, d.次品仓,

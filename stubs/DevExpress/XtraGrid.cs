@@ -34,7 +34,7 @@ namespace DevExpress.XtraGrid
         BaseView mainView;
 
         /// <summary>显示数据的表格（自带绑定上下文，不在窗体中也有行）</summary>
-        internal readonly DataGridView Grid = new DataGridView
+        internal readonly UserGrid Grid = new UserGrid
         {
             Dock = DockStyle.Fill,
             AutoGenerateColumns = false,
@@ -98,6 +98,48 @@ namespace DevExpress.XtraGrid
         {
             (mainView as GridView)?.UpdateCurrentRow();
             base.OnLeave(e);
+        }
+    }
+
+    /// <summary>
+    /// 表格控件里的表格：鼠标按下时先取得焦点（Mono 只在窗体已有焦点时才把焦点给单击的控件，没有窗口管理器时
+    /// 消息框关闭后窗体不再有焦点：单击与按键就都到不了表格）；
+    /// 复选框单元格只在能打开编辑器时自己切换勾选（不能编辑的，显示的总是行中的值）
+    /// </summary>
+    internal class UserGrid : DataGridView
+    {
+        bool pressed;
+
+        /// <summary>
+        /// 鼠标按下：先取得焦点。上次按下后没有松开（按下时弹出了对话框，松开到了对话框）时，
+        /// Mono 把下一次单击仍算作双击：这次按下算单击
+        /// </summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            if (!ContainsFocus) Focus();
+            if (pressed && e.Clicks > 1) e = new MouseEventArgs(e.Button, 1, e.X, e.Y, e.Delta);
+            pressed = true;
+            base.OnMouseDown(e);
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            pressed = false;
+            base.OnMouseUp(e);
+        }
+
+        /// <summary>横向滚到 offset（Mono 重置行、重建列时滚回最左；它的 OnResize 按滚动条的值重定横向位置）</summary>
+        internal void ScrollLeftTo(int offset)
+        {
+            ScrollBar bar = HorizontalScrollBar;
+            bar.Value = Math.Max(bar.Minimum, Math.Min(offset, bar.Maximum));
+            OnResize(EventArgs.Empty);
+        }
+
+        protected override void OnCellContentClick(DataGridViewCellEventArgs e)
+        {
+            if (!(this[e.ColumnIndex, e.RowIndex] is DataGridViewCheckBoxCell) || IsCurrentCellInEditMode || BeginEdit(false))
+                base.OnCellContentClick(e);
         }
     }
 
@@ -640,7 +682,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         GridControl attached;
         DataView view;
-        int focused = Invalid, pending = Invalid, version, initializing, syncing, queued, indicatorWidth = -1;
+        int focused = Invalid, pending = Invalid, version, initializing, syncing, queued, indicatorWidth = -1, keptOffset;
         bool mousePressed, listChanging;
         BindingSource source;
         GridColumn lastColumn;
@@ -967,7 +1009,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         void ViewListChanged(object sender, ListChangedEventArgs e)
         {
             if (e.ListChangedType == ListChangedType.ItemChanged) return;
-            DataGridView g = attached.Grid;
+            UserGrid g = attached.Grid;
+            if (e.ListChangedType == ListChangedType.Reset && keptOffset == 0) keptOffset = g.HorizontalScrollingOffset;
             if (!listChanging && g.IsHandleCreated)
             {
                 listChanging = true;
@@ -1038,13 +1081,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         void DoSync(int level)
         {
-            DataGridView g = attached.Grid;
+            UserGrid g = attached.Grid;
             syncing++;
             try
             {
                 if (level == 2)
                 {
                     //Mono 清列时不复位横向滚动的首列，重建列时重画会越界：先滚回最左
+                    if (keptOffset == 0) keptOffset = g.HorizontalScrollingOffset;
                     if (g.HorizontalScrollingOffset > 0 && g.CurrentCell != null) g.CurrentCell = g[0, g.CurrentCell.RowIndex];
                     g.Columns.Clear();
                     var cols = VisibleColumns();
@@ -1066,6 +1110,9 @@ namespace DevExpress.XtraGrid.Views.Grid
                     int ci = g.Columns.Cast<DataGridViewColumn>().FirstOrDefault(c => c.Tag == lastColumn)?.Index ?? 0;
                     g.CurrentCell = focused >= 0 ? g[ci, focused] : null;
                 }
+                //表格的行重置、列重建前的横向位置
+                if (keptOffset > 0 && g.IsHandleCreated) g.ScrollLeftTo(keptOffset);
+                keptOffset = 0;
                 lastColumn = FocusedColumn ?? lastColumn;
             }
             finally { syncing--; }
@@ -1141,15 +1188,23 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (cur.RowIndex != focused) ChangeFocus(cur.RowIndex);
         }
 
-        /// <summary>单击单元格：RowCellClick，再打开可编辑单元格的编辑器</summary>
+        /// <summary>
+        /// 单击单元格：RowCellClick，再打开可编辑单元格的编辑器。
+        /// 在这次单击处理完之后做：处理程序删掉所点的行时，表格自己的单击处理不再读这一行
+        /// </summary>
         void GridCellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
-            RowCellClick?.Invoke(this, new RowCellClickEventArgs(e, e.RowIndex, Col(e.ColumnIndex)));
             DataGridView g = attached.Grid;
-            DataGridViewCell cur = g.CurrentCell;
-            if (e.Button == MouseButtons.Left && cur != null && cur.RowIndex == e.RowIndex && cur.ColumnIndex == e.ColumnIndex && !g.IsCurrentCellInEditMode)
-                g.BeginEdit(true);
+            GridColumn col = Col(e.ColumnIndex);
+            g.BeginInvoke((Action)(() =>
+            {
+                if (e.RowIndex >= RowCount) return;
+                RowCellClick?.Invoke(this, new RowCellClickEventArgs(e, e.RowIndex, col));
+                DataGridViewCell cur = g.CurrentCell;
+                if (e.Button == MouseButtons.Left && cur != null && cur.RowIndex == e.RowIndex && cur.ColumnIndex == e.ColumnIndex && !g.IsCurrentCellInEditMode)
+                    g.BeginEdit(true);
+            }));
         }
 
         /// <summary>打开编辑器：不可编辑的单元格不打开；否则 CustomRowCellEditForEditing、ShownEditor</summary>
