@@ -40,11 +40,6 @@ namespace CallaTor.Tests
             Assert.True(done());
         }
 
-        private static DataGridView Grid(GridView view)
-        {
-            return (DataGridView)view.GridControl.Controls[0];
-        }
-
         /// <summary>像用户一样改单元格：点中单元格、打开编辑器、输入、回车提交</summary>
         private static void Edit(GridView view, int row, string field, string text)
         {

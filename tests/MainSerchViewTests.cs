@@ -224,7 +224,7 @@ namespace CallaTor.Tests
                 Assert.Equal("Q2", Grid(f, "gv_RelevantQDetail").GetRowCellValue(0, "问题单编号"));
 
                 //单击第二行（焦点在别处，表格已滚到最右）：选中它，横向位置不变
-                DataGridView g = (DataGridView)Field<GridControl>(f, "grdQuestionaryList1").Controls[0];
+                DataGridView g = Ui.Grid(Grid(f));
                 g.Focus();
                 g.CurrentCell = g[g.ColumnCount - 1, 0];
                 Ui.Pump();

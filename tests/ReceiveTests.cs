@@ -161,7 +161,7 @@ namespace CallaTor.Tests
                     GridView list = Field<GridView>(f, "gvQuestions");
                     rows += list.RowCount;
                     //单击勾选：Q2 一次、Q3 三次，画出的勾与行中的值一致
-                    DataGridView g = (DataGridView)list.GridControl.Controls[0];
+                    DataGridView g = Grid(list);
                     foreach (int row in new[] { 0, 1, 1, 1 }) ClickCell(g, 0, row);
                     Assert.Equal("True,True", Ticks(g, 0));
                     Click(f, "btnAgree");

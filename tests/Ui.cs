@@ -74,6 +74,12 @@ namespace CallaTor.Tests
             Pump();
         }
 
+        /// <summary>The DataGridView in which a GridView (stand-in) shows its rows.</summary>
+        public static DataGridView Grid(DevExpress.XtraGrid.Views.Grid.GridView view)
+        {
+            return (DataGridView)view.GridControl.Controls[0];
+        }
+
         /// <summary>
         /// Clicks the middle of a grid cell as the mouse does (press, click, release);
         /// clicks = 2 is the second press of a double-click.

@@ -1009,7 +1009,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         void ViewListChanged(object sender, ListChangedEventArgs e)
         {
             if (e.ListChangedType == ListChangedType.ItemChanged) return;
-            UserGrid g = attached.Grid;
+            DataGridView g = attached.Grid;
             if (e.ListChangedType == ListChangedType.Reset && keptOffset == 0) keptOffset = g.HorizontalScrollingOffset;
             if (!listChanging && g.IsHandleCreated)
             {
