@@ -118,8 +118,9 @@ namespace CallaTor
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.ToString());
             }
             finally
             {
@@ -206,8 +207,9 @@ namespace CallaTor
                 }
                 BindQuestion();
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.ToString());
             }
             finally
             {
@@ -307,8 +309,9 @@ namespace CallaTor
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.ToString());
             }
             finally
             {
@@ -372,8 +375,9 @@ namespace CallaTor
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.ToString());
             }
             finally
             {
@@ -476,8 +480,9 @@ namespace CallaTor
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.ToString());
             }
             finally
             {

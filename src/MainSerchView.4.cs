@@ -278,8 +278,12 @@ namespace CallaTor
                     string path = fieldValue;
                     PictureBox pb = new PictureBox();
                     pb.Load(path);
-                    Bitmap pic = KiResizeImage(new Bitmap(pb.Image), 30, 30);
+                    Bitmap img = new Bitmap(pb.Image);
+                    Bitmap pic = KiResizeImage(img, 30, 30);
                     e.Value = pic;
+                    img.Dispose();
+                    pb.Image.Dispose();
+                    pb.Dispose();
                 }
                 catch (Exception)
                 {
@@ -444,6 +448,7 @@ namespace CallaTor
                         RefreshDetail("0");
                     }
                 }
+                form_addProducts.Dispose();
             }
         }
 
@@ -484,8 +489,8 @@ namespace CallaTor
                     rows = dtQuestionDetail.Select("退换补<>'退'");
                     foreach (DataRow row in rows)
                     {
-                        if (!string.IsNullOrEmpty(row["实际退款金额"].ToString()) && !string.IsNullOrEmpty(row["成交单价"].ToString()))
-                            exchangeSum += Convert.ToDouble(row["实际退款金额"].ToString()) * Convert.ToDouble(row["成交单价"].ToString());
+                        if (!string.IsNullOrEmpty(row["申请退换补数量"].ToString()) && !string.IsNullOrEmpty(row["成交单价"].ToString()))
+                            exchangeSum += Convert.ToDouble(row["申请退换补数量"].ToString()) * Convert.ToDouble(row["成交单价"].ToString());
                     }
                     if (returnSum - thisMoney < exchangeSum)
                     {

@@ -51,10 +51,11 @@ namespace CallaTor
                     dr = frm.ShowDialog();
                     SerchQuestion(ucPaging1.CurrentPagerIndex);
                 }
+                frm.Dispose();
             }
-            catch
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.ToString());
             }
             finally
             {
@@ -70,6 +71,7 @@ namespace CallaTor
             DialogResult dr;
             FrmBatchExchanged frm = new FrmBatchExchanged();
             dr = frm.ShowDialog();
+            frm.Dispose();
         }
 
         /// <summary>

@@ -488,7 +488,7 @@ namespace CallaTor
         {
             var bll = new Server.BLL.QuestionSerchBll();
             DataSet ds = bll.GetQueryCondition();
-            if (bll.Err == "" && ds.Tables.Count > 5)
+            if (bll.Err == "" && ds.Tables.Count > 12)
             {
                 #region  //售后类型
                 Helper.Common.BindDropDownList(cb_afterSalesType, ds.Tables[1], "name", "value", "");

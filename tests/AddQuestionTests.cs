@@ -53,6 +53,18 @@ namespace CallaTor.Tests
             Ui.Pump();
         }
 
+        /// <summary>输入不合格式的值：编辑器留着并在单元格上显示错误，值不变；然后放弃这次编辑</summary>
+        private static void Rejected(GridView view, int row, string field, string text)
+        {
+            object before = view.GetRowCellValue(row, field);
+            Edit(view, row, field, text);
+            DataGridView g = Grid(view);
+            Assert.Equal("数据格式不正确!", g.CurrentCell.ErrorText);
+            g.CancelEdit();
+            g.EndEdit();
+            Assert.Equal(before, view.GetRowCellValue(row, field));
+        }
+
         /// <summary>双击某条形码的行</summary>
         private static void DoubleClick(GridView view, string 条形码)
         {
@@ -134,12 +146,14 @@ namespace CallaTor.Tests
         }
 
         /// <summary>
-        /// 创建控件的检查：申请退货数量超过可退数量（已被其他问题单申请的不算）退回原值；有额外退款金额而没选类型不提交
+        /// 创建控件的检查：申请退货数量超过可退数量（已被其他问题单申请的不算）退回原值；实际退款金额不收负数；
+        /// 改过单品显示的第三行再换到只有两行的套装显示照常；有额外退款金额而没选类型不提交
         /// </summary>
         [Fact]
         public void 创建控件拒绝不合规的输入()
         {
             TestDb.Fresh(Order +
+                "INSERT INTO 订单明细 (产品唯一标识, 订单编号, 套装产品唯一标识, 条形码, 软件品名, 是否套装, 订货数量, 成交单价) VALUES ('L4', 'D001', 'L2', 'B4', '衬衫', '套装单品', 1, 40);" +
                 "INSERT INTO 问题单 (问题单编号, 售后类型, 订单编号) VALUES ('Q1', '退货退款', 'D001');" +
                 "INSERT INTO 问题单明细 (问题单编号, 退换补, 产品唯一标识, 条形码, 申请退换补数量) VALUES ('Q1', '退', 'L1', 'B1', 1);");
             Ui.Run(() =>
@@ -152,17 +166,60 @@ namespace CallaTor.Tests
                 Edit(gv, 0, "申请退货数量", "2");
                 Assert.Equal("超过可退数量，请重新输入", Ui.Messages.Last());
                 Assert.Equal("0", gv.GetRowCellValue(0, "申请退货数量").ToString());
+                Rejected(gv, 0, "实际退款金额", "-10");
 
+                Edit(gv, 2, "申请退货数量", "1");
+                Click(uc, "btnSuit");
+                Assert.Equal(2, gv.RowCount);
                 Edit(gv, 0, "申请退货数量", "1");
                 Field<TextBox>(uc, "txtRefundMoney").Text = "5";
                 Click(uc, "btnSubmit");
                 Assert.Equal("退款类型及退款金额不允许为空！", Ui.Messages.Last());
                 Assert.Equal("1", TestDb.Scalar("SELECT COUNT(*) FROM 问题单"));
+
+                Rejected(Field<GridView>(FindOrder(f, "rbtnOnlyRefunds"), "gvDetail"), 0, "实际退款金额", "-10");
             });
         }
 
         /// <summary>
-        /// 主界面给换货单添加退货、换出商品（可退数量与换出金额的上限有效），再删除换出的那行
+        /// 换货控件的检查：没填条件就查询照常；申请退货数量只收整数，超过可退数量退回原值；退货金额按成交单价算，
+        /// 换出的不能超过它；退运费框里粘贴的非数字不保留
+        /// </summary>
+        [Fact]
+        public void 换货控件拒绝不合规的输入()
+        {
+            //T恤 成交单价 50（销售价 60），帽子 55
+            TestDb.Fresh(Order + "UPDATE 订单明细 SET 销售价 = 60 WHERE 产品唯一标识 = 'L1'; UPDATE 产品 SET 销售价 = 55 WHERE 条形码 = 'B9';");
+            FrmAddQuestion.dsOrder = null; //刚启动时还没有查过订单
+            Ui.Run(() =>
+            {
+                FrmAddQuestion f = new FrmAddQuestion();
+                f.Show();
+                Field<RadioButton>(f, "rbtnExchangeGoods").Checked = true;
+                Until(() => Field<Panel>(f, "pnlDetail").Controls[0] is UCExchangeGoods);
+                Click(f, "btnSearch");
+                UCBase uc = FindOrder(f, "rbtnExchangeGoods");
+                GridView gv = Field<GridView>(uc, "gvDetail");
+                Rejected(gv, 0, "申请退货数量", "1.5");
+                Edit(gv, 0, "申请退货数量", "3");
+                Assert.Equal("超过可退数量，请重新输入", Ui.Messages.Last());
+                Assert.Equal("0", gv.GetRowCellValue(0, "申请退货数量").ToString());
+
+                Edit(gv, 0, "申请退货数量", "1");
+                Ui.OnDialog<FrmAddProducts>(p => PickProducts(p, "B9"));
+                Click(uc, "btnExchangeGoods");
+                Assert.Equal("换货产品总金额不能大于退货产品总金额", Ui.Messages.Last());
+                Assert.Equal(0, Field<GridView>(uc, "gvExchangeList").RowCount);
+
+                TextBox cost = Field<TextBox>(uc, "txtExpressCost");
+                cost.Text = "abc";
+                Assert.Equal("", cost.Text);
+            });
+        }
+
+        /// <summary>
+        /// 主界面给换货单添加退货、换出商品（可退数量与换出金额的上限有效，改过数量、删过的行也照算），
+        /// 换出金额超过余下退款金额的退货行不能删，再删除换出的那行
         /// </summary>
         [Fact]
         public void 主界面添加与删除明细()
@@ -183,14 +240,30 @@ namespace CallaTor.Tests
                 Until(() => detail.RowCount == 2);
                 Assert.Contains("退货数量不能大于可退数量", Ui.Messages);
 
-                //退货共 100 元：帽子 30 元，第四顶被拒
-                Ui.OnDialog<FrmAddProducts>(p => PickProducts(p, "B9", "B9", "B9", "B9"));
+                //退货共 100 元：帽子 30 元；一顶改成两顶再加一顶，删掉后重新加，第四顶被拒
+                Ui.OnDialog<FrmAddProducts>(p =>
+                {
+                    GridView picked = Field<GridView>(p, "gv_questionDetail");
+                    Until(() => Field<GridView>(p, "gv_products").RowCount > 0);
+                    DoubleClick(Field<GridView>(p, "gv_products"), "B9");
+                    Edit(picked, 0, "数量", "2");
+                    DoubleClick(Field<GridView>(p, "gv_products"), "B9");
+                    Assert.Equal("3", picked.GetRowCellValue(0, "数量").ToString());
+                    Ui.ClickCell(Grid(picked), 0, 0);
+                    Assert.Equal(0, picked.RowCount);
+                    PickProducts(p, "B9", "B9", "B9", "B9");
+                });
                 Field<BarButtonItem>(main, "barExchangProduct").PerformClick();
                 Until(() => detail.RowCount == 3);
-                Assert.Contains("换货产品总金额不能大于退货产品总金额", Ui.Messages);
+                Assert.Equal("换货产品总金额不能大于退货产品总金额", Ui.Messages.Last());
                 Assert.Equal("退B1×1=0,退B1×1=0,换B9×3=0", TestDb.Scalar(Lines));
                 //可退数量只属于退货行
                 Assert.Equal("1,1,", string.Join(",", Enumerable.Range(0, 3).Select(i => detail.GetRowCellValue(i, "可退数量"))));
+
+                detail.FocusedRowHandle = 0;
+                Field<BarButtonItem>(main, "barbDetailDelete").PerformClick();
+                Assert.Equal("申请退款金额不能小于换出产品总金额产品金额", Ui.Messages.Last());
+                Assert.Equal(3, detail.RowCount);
 
                 detail.FocusedRowHandle = 2;
                 Field<BarButtonItem>(main, "barbDetailDelete").PerformClick();

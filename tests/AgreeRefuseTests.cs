@@ -151,7 +151,8 @@ namespace CallaTor.Tests
         }
 
         /// <summary>
-        /// 天猫拒绝退货要凭证图片：没选图片不办；选了之后平台上的售后单卖家拒绝（原因、说明、凭证），问题单已拒绝退货，从列表移除
+        /// 天猫拒绝退货要凭证图片：没选图片不办；平台连不上时显示错误，恢复后再点确定照办；
+        /// 平台上的售后单卖家拒绝（原因、说明、凭证），问题单已拒绝退货，从列表移除
         /// </summary>
         [Fact]
         public void 天猫拒绝退货带原因与凭证()
@@ -167,14 +168,42 @@ namespace CallaTor.Tests
                 {
                     Refuse(f, "退回商品已影响二次销售");
                     typeof(FrmRefuse).GetField("filepath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, picture);
+                    TestDb.PlatformDown(true);
+                    Click(f, "OKbutton");
+                    TestDb.PlatformDown(false);
                     Click(f, "OKbutton");
                 });
                 Press(main, "barRefuseToReturn");
-                Assert.Equal(new[] { "未选择图片，请先选择凭证再点击确定", "拒绝退货成功" }, Ui.Messages);
+                Assert.Equal(3, Ui.Messages.Count);
+                Assert.Contains("SqliteException", Ui.Messages[1]);
+                Assert.Equal(new[] { "未选择图片，请先选择凭证再点击确定", "拒绝退货成功" }, new[] { Ui.Messages[0], Ui.Messages[2] });
                 Assert.Equal("卖家拒绝/4/退回商品已影响二次销售/" + new FileInfo(picture).Length,
                     Dispute("TM1", "状态 || '/' || 拒绝原因 || '/' || 拒绝说明 || '/' || length(凭证图片)"));
                 Assert.Equal("处理中/已拒绝退货/待处理/退回商品已影响二次销售", TestDb.Scalar("SELECT 单据状态 || '/' || 退货状态 || '/' || 退款状态 || '/' || 拒绝说明 FROM 问题单"));
                 Assert.Equal(0, Field<GridView>(main, "gvQuestionaryList1").RowCount);
+            });
+        }
+
+        /// <summary>
+        /// 天猫换货拒绝退货：原因取自平台（传给平台的是原因编号），平台上的换货单卖家拒绝，问题单已拒绝退货、拒绝成功
+        /// </summary>
+        [Fact]
+        public void 天猫换货拒绝退货()
+        {
+            TestDb.Fresh(Questions("('Q1', 'S2', '天猫', '线上下载', '换货', 'TM1', 0)"));
+            Platform("('TM1', '天猫', '换货', 0)");
+            Ui.Run(() =>
+            {
+                MainSerchView main = Open("Q1");
+                Ui.OnDialog<FrmRefuseReturnB>(f =>
+                {
+                    Refuse(f, "不同意换货");
+                    f.DialogResult = DialogResult.Cancel;
+                });
+                Press(main, "barRefuseToReturn");
+                Assert.Equal("拒绝退货成功！", Ui.Messages.Single());
+                Assert.Equal("卖家拒绝/1/不同意换货", Dispute("TM1", "状态 || '/' || 拒绝原因 || '/' || 拒绝说明"));
+                Assert.Equal("已拒绝退货/拒绝成功", TestDb.Scalar("SELECT 退货状态 || '/' || 是否拒绝成功 FROM 问题单"));
             });
         }
 

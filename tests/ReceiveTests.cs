@@ -188,7 +188,8 @@ namespace CallaTor.Tests
 
         /// <summary>
         /// 空白单绑定问题单：按买家匹配到手工退货单 QM 与天猫换货单 QT，空白单的 2 件按申请先后分给两单；
-        /// 线上换货单只分到一部分的不收，未分配完的不收；全部分给 QT 后在天猫同意收货，QT 已收货，空白单已关联
+        /// 线上换货单只分到一部分的不收，未分配完的不收；全部分给 QT 后，平台连不上时显示错误、什么都不改，
+        /// 恢复后在天猫同意收货，QT 已收货，空白单已关联
         /// </summary>
         [Fact]
         public void 空白单绑定问题单()
@@ -217,6 +218,11 @@ namespace CallaTor.Tests
                 Assert.Equal(" 未分配数量必须为0！", Ui.Messages.Last());
                 Assert.Equal("已同意退货/已同意退货/未关联", TestDb.Scalar("SELECT group_concat(退货状态, '/') || '/' || (SELECT 状态 FROM 空白单) FROM 问题单"));
                 Allot(f, 1, "2");
+                TestDb.PlatformDown(true);
+                Click(f, "btnOK");
+                TestDb.PlatformDown(false);
+                Assert.Contains("SqliteException", Ui.Messages.Last());
+                Assert.Equal("已同意退货/已同意退货/未关联", TestDb.Scalar("SELECT group_concat(退货状态, '/') || '/' || (SELECT 状态 FROM 空白单) FROM 问题单"));
                 Click(f, "btnOK");
                 Assert.Equal("关联售后问题单成功：QT", Ui.Messages.Last());
                 Assert.Equal("卖家已收货", Dispute("TMT"));

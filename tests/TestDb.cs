@@ -64,10 +64,27 @@ namespace CallaTor.Tests
         /// <summary>新建平台售后单库（表结构取自平台替身）并执行插入 SQL</summary>
         public static void Platform(string sql)
         {
+            if (Directory.Exists(PlatformFile)) Directory.Delete(PlatformFile);
             System.IO.File.Delete(PlatformFile);
             string create = (string)typeof(Edb_TianMao.ExchangeService).Assembly.GetType("PlatformStandIn.平台售后库")
                 .GetField("建表", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             Exec(create + ";" + sql, PlatformFile);
+        }
+
+        /// <summary>平台连不上（平台售后单库的位置换成一个文件夹），或 down = false 时恢复</summary>
+        public static void PlatformDown(bool down)
+        {
+            if (down)
+            {
+                System.IO.File.Delete(PlatformFile + ".up");
+                System.IO.File.Move(PlatformFile, PlatformFile + ".up");
+                Directory.CreateDirectory(PlatformFile);
+            }
+            else
+            {
+                Directory.Delete(PlatformFile);
+                System.IO.File.Move(PlatformFile + ".up", PlatformFile);
+            }
         }
     }
 }

@@ -557,7 +557,7 @@ namespace CallaTor.Controls
                     int t = 0;
                     double price = 0;
                     int.TryParse(dr["申请退货数量"].ToString(), out t);
-                    double.TryParse(dr["销售价"].ToString(), out price);
+                    double.TryParse(dr["成交单价"].ToString(), out price);
                     sum += t * price;
                 }
             }
@@ -571,6 +571,7 @@ namespace CallaTor.Controls
         private void btnSingle_Click(object sender, EventArgs e)
         {
             DisplayType = 0;
+            SelectedReturnIndex = 0;//记下的行属于另一种显示
 
             dtSuitExchangeList = dtExchange.Copy();
             if (dtSingleExchangeList != null && dtSingleExchangeList.Rows.Count > 0)
@@ -602,6 +603,7 @@ namespace CallaTor.Controls
         private void btnSuit_Click(object sender, EventArgs e)
         {
             DisplayType = 1;
+            SelectedReturnIndex = 0;//记下的行属于另一种显示
 
             dtSingleExchangeList = dtExchange.Copy();
 
@@ -655,6 +657,8 @@ namespace CallaTor.Controls
 
         private void txtExpressCost_TextChanged(object sender, EventArgs e)
         {
+            decimal cost;
+            if (!decimal.TryParse(txtExpressCost.Text, out cost)) txtExpressCost.Text = "";//粘贴进来的非数字不保留
             if (txtExpressCost.Text != "")
             {
                 txtMoneyTotal.Text = Convert.ToDecimal(txtExpressCost.Text).ToString("0.0000");
@@ -741,6 +745,7 @@ namespace CallaTor.Controls
                     if (Convert.ToDecimal(gvDetail.GetRowCellValue(SelectedReturnIndex, "申请退货数量").ToString()) > Convert.ToDecimal(gvDetail.GetRowCellValue(SelectedReturnIndex, "可退数量").ToString()))
                     {
                         MessageBox.Show("超过可退数量，请重新输入");
+                        gvDetail.SetRowCellValue(SelectedReturnIndex, "申请退货数量", _oldReturnCount.ToString());
                     }
                     else
                     {
@@ -893,7 +898,7 @@ namespace CallaTor.Controls
             if (view.FocusedColumn == view.Columns["申请退货数量"])
             {
                 flag = false;
-                pattern = @"^(([0-9]+\.[0-9]*[1-9][0-9]*)|([0-9]*[1-9][0-9]*\.[0-9]+)|([0-9]*[1-9][0-9]*))$+|0$";
+                pattern = @"^([0-9]\d*)$";
                 Regex reg = new Regex(pattern);
                 string value = e.Value.ToString();
                 if (value.Length > 9)

@@ -327,6 +327,7 @@ namespace CallaTor.Controls
         private void btnSingle_Click(object sender, EventArgs e)
         {
             DisplayType = 0;
+            SelectedIndex = 0;//记下的行属于另一种显示
             GCList = gcDetail;
             BindGridView();
             SetButtonBackColor(btnSingle, btnSuit);
@@ -336,6 +337,7 @@ namespace CallaTor.Controls
         private void btnSuit_Click(object sender, EventArgs e)
         {
             DisplayType = 1;
+            SelectedIndex = 0;//记下的行属于另一种显示
             GCList = gcDetail;
             BindGridView();
             SetButtonBackColor(btnSingle, btnSuit);
@@ -392,6 +394,8 @@ namespace CallaTor.Controls
 
         private void txtExpressCost_TextChanged(object sender, EventArgs e)
         {
+            decimal cost;
+            if (!decimal.TryParse(txtExpressCost.Text, out cost)) txtExpressCost.Text = "";//粘贴进来的非数字不保留
             txtMoneyTotal.Text = priceTotal.ToString();
             if (txtExpressCost.Text != "")
             {
@@ -478,7 +482,7 @@ namespace CallaTor.Controls
             if (view.FocusedColumn == view.Columns["实际退款金额"])
             {
                 flag = false;
-                pattern = @"^(([0-9]+\.[0-9]*[1-9][0-9]*)|([0-9]*[1-9][0-9]*\.[0-9]+)|([0-9]*[1-9][0-9]*))$+|0$";
+                pattern = @"^(([0-9]+\.[0-9]*[1-9][0-9]*)|([0-9]*[1-9][0-9]*\.[0-9]+)|([0-9]*[1-9][0-9]*)|0(\.0+)?)$";
                 Regex r = new Regex(pattern);//新建正则表达式类
                 string value = e.Value.ToString();//当前单元格中的值
                 if (value.Length > 50)

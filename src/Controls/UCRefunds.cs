@@ -325,6 +325,7 @@ namespace CallaTor.Controls
         private void btnSingle_Click(object sender, EventArgs e)
         {
             DisplayType = 0;
+            SelectedDetailIndex = 0;//记下的行属于另一种显示
             this.GCList = this.gcDetail;
             BindGridView();
             SetButtonBackColor(btnSingle, btnSuit);
@@ -334,6 +335,7 @@ namespace CallaTor.Controls
         private void btnSuit_Click(object sender, EventArgs e)
         {
             DisplayType = 1;
+            SelectedDetailIndex = 0;//记下的行属于另一种显示
             this.GCList = this.gcDetail;
             BindGridView();
             SetButtonBackColor(btnSingle, btnSuit);
@@ -402,6 +404,8 @@ namespace CallaTor.Controls
 
         private void txtExpressCost_TextChanged(object sender, EventArgs e)
         {
+            decimal cost;
+            if (!decimal.TryParse(txtExpressCost.Text, out cost)) txtExpressCost.Text = "";//粘贴进来的非数字不保留
             txtMoneyTotal.Text = priceTotal.ToString();
             if (txtExpressCost.Text != "")
             {
@@ -513,7 +517,7 @@ namespace CallaTor.Controls
                 flag = false;
                 if (gridView.FocusedColumn == gridView.Columns["实际退款金额"])
                 {
-                    pattern = @"^(([0-9]+\.[0-9]*[1-9][0-9]*)|([0-9]*[1-9][0-9]*\.[0-9]+)|([0-9]*[1-9][0-9]*))$+|0$";
+                    pattern = @"^(([0-9]+\.[0-9]*[1-9][0-9]*)|([0-9]*[1-9][0-9]*\.[0-9]+)|([0-9]*[1-9][0-9]*)|0(\.0+)?)$";
                 }
                 else
                 {

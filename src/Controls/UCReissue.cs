@@ -619,7 +619,7 @@ namespace CallaTor.Controls
             if (View.FocusedColumn == View.Columns["补发数量"])
             {
                 flag = false;
-                pattern = @"^(([0-9]+\.[0-9]*[1-9][0-9]*)|([0-9]*[1-9][0-9]*\.[0-9]+)|([0-9]*[1-9][0-9]*))$+|0$";
+                pattern = @"^([0-9]\d*)$";
                 Regex regex = new Regex(pattern);
                 string theIp = e.Value.ToString();
                 if (theIp.Length > 9)
@@ -640,7 +640,7 @@ namespace CallaTor.Controls
                     {
                         e.Valid = true;
                         flag = false;
-                        gvDetail.ClearColumnErrors();
+                        gvReissueList.ClearColumnErrors();
                     }
                 }
 

@@ -178,7 +178,7 @@ namespace CallaTor.Views
                 recordNum++;
                 BlankSheetBll bll = new BlankSheetBll();
                 DataSet ds = bll.GetQuestionAndDetial(dic,productDs);
-                if (ds != null && ds.Tables.Count > 1 && string.IsNullOrEmpty(bll.Err))
+                if (ds != null && ds.Tables.Count > 2 && string.IsNullOrEmpty(bll.Err))
                 {
                     if (ds.Tables[1].Rows.Count == 0 || ds.Tables[2].Rows.Count == 0)
                     {
@@ -725,7 +725,7 @@ namespace CallaTor.Views
 
                                 DataSet shopDs = erpbll.GetShopData(tempInfo, Common.AfterService.同意收货, dic);
 
-                                if (null != shopDs && shopDs.Tables.Count > 0 && shopDs.Tables[1].Columns.Count > 1)
+                                if (null != shopDs && shopDs.Tables.Count > 1 && shopDs.Tables[1].Columns.Count > 1)
                                 {
                                     DataTable resultDt = erpbll.AgreeReceiveGoods(shopDs.Tables[1].Rows[0], AShopNumber);
 
@@ -743,7 +743,8 @@ namespace CallaTor.Views
                                     }
                                     else
                                     {
-                                        MessageBox.Show(string.Format("售后问题单同意收货{2}提交失败,返回的结果是{0},错误的描述是{1}", AShopNumber, resultDt.Rows[0]["原始返回结果"], resultDt.Rows[0]["错误描述"]));
+                                        MessageBox.Show(string.Format("售后问题单同意收货{0}提交失败,没有返回结果", AShopNumber));
+                                        return;
                                     }
                                     //写日志
                                     Common common=new Common();
@@ -751,7 +752,7 @@ namespace CallaTor.Views
                                 }
                                 else
                                 {
-                                    MessageBox.Show(shopDs.Tables[1].Rows[0]["msg"].ToString());
+                                    MessageBox.Show(shopDs != null && shopDs.Tables.Count > 1 && shopDs.Tables[1].Rows.Count > 0 ? shopDs.Tables[1].Rows[0]["msg"].ToString() : "未查询到售后单信息！");
                                     return;
                                 }
                             }
@@ -764,7 +765,7 @@ namespace CallaTor.Views
                     DataSet resultDs = bll.BlankGLQuestion(dic,productDs);
                     if (resultDs != null && string.IsNullOrEmpty(bll.Err))
                     {
-                        if (resultDs.Tables.Count>1&& !string.IsNullOrEmpty(resultDs.Tables[1].Rows[0][0].ToString()))
+                        if (resultDs.Tables.Count>1&& resultDs.Tables[1].Rows.Count > 0 && !string.IsNullOrEmpty(resultDs.Tables[1].Rows[0][0].ToString()))
                         {
                             MessageBox.Show(resultDs.Tables[1].Rows[0][0].ToString());
                         }
@@ -784,8 +785,9 @@ namespace CallaTor.Views
                     MessageBox.Show("没有符合条件的售后问题单！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.ToString());
             }
             finally
             {

@@ -166,7 +166,7 @@ namespace CallaTor.Views
                     gv_products.Columns.Remove(gv_products.Columns["可退数量"]);
                 }
                 gv_products.IndicatorWidth = 35;
-                整单最低折扣 = ds.Tables[2].Rows.Count > 0 ? Convert.ToDouble(ds.Tables[2].Rows[0][0].ToString()) : 0;
+                整单最低折扣 = ds.Tables.Count > 2 && ds.Tables[2].Rows.Count > 0 ? Convert.ToDouble(ds.Tables[2].Rows[0][0].ToString()) : 0;
             }
         }
         private void gv_products_CustomDrawRowIndicator(object sender, RowIndicatorCustomDrawEventArgs e)
@@ -343,7 +343,7 @@ namespace CallaTor.Views
                                     }
                                     else
                                     {
-                                        this.ExchangeSum = 成交单价总和;
+                                        this.NewExchangeSum = 成交单价总和;
                                     }
                                 }
                                 else 
@@ -355,7 +355,7 @@ namespace CallaTor.Views
                                     }
                                     else
                                     {
-                                        ExchangeSum = 成交单价总和 * Convert.ToDouble(整单最低折扣) / 100;
+                                        NewExchangeSum = 成交单价总和;
                                     }
                                 }
                             }

@@ -311,7 +311,7 @@ namespace CallaTor.Views
         {
             DataTable dtOrderDetail = dtDetail.Clone();
             DataTable dtOrderSuitDetail = dtDetail.Clone();
-            DataRow[] row = dtDetail.Select("订单编号='" + (orderNum ?? "").Replace("'", "''") + "'");
+            DataRow[] row = dtDetail.Columns.Contains("订单编号") ? dtDetail.Select("订单编号='" + (orderNum ?? "").Replace("'", "''") + "'") : new DataRow[0];//还没有查出过订单
             foreach (DataRow dr in row)
             {
                 if (dr["是否套装"].Equals("单品"))
@@ -387,7 +387,7 @@ namespace CallaTor.Views
                 
                 _ucExchangeGoods.订单编号 = orderNum;//当前用户选中的一个订单单号
                 _ucExchangeGoods.仓库编号 = warehouseCode;//当前用户选中的一个订单的仓库单号
-                _ucExchangeGoods.整单最低折扣 = dsOrder.Tables[3].Rows.Count > 0 ? Convert.ToDouble(dsOrder.Tables[3].Rows[0][0].ToString()) : 0;//传入查询折扣最低的
+                _ucExchangeGoods.整单最低折扣 = dsOrder != null && dsOrder.Tables.Count > 3 && dsOrder.Tables[3].Rows.Count > 0 ? Convert.ToDouble(dsOrder.Tables[3].Rows[0][0].ToString()) : 0;//传入查询折扣最低的
  
 
                 listShowCol.Add("网店品名");

@@ -71,12 +71,12 @@ namespace CallaTor.Views
                         DataSet dsTemp = new DataSet(); //存储之前传入的数据
 
                         dic.Add("是否拒绝成功", "拒绝成功");
-                        dic.Add("拒绝说明", RefuseTextbox.Text.Trim() ?? ((Common.ComboxData)(cb_refuseReason.SelectedItem)).ToString());
+                        dic.Add("拒绝说明", RefuseTextbox.Text.Trim() != "" ? RefuseTextbox.Text.Trim() : ((Common.ComboxData)(cb_refuseReason.SelectedItem)).ToString());
                         dic.Add("问题单号", Question.问题单编号);
 
                         dsTemp.Tables.Add(tb);
                         dsResult = changeGoods.UpdataShopData(dsTemp, Common.AfterService.拒绝收货, dic);
-                        if (dsResult != null && dsResult.Tables.Count > 0 && dsResult.Tables[1].Rows[0]["msg"].ToString().Contains("成功"))
+                        if (dsResult != null && dsResult.Tables.Count > 1 && dsResult.Tables[1].Rows[0]["msg"].ToString().Contains("成功"))
                         {
                             MessageBox.Show("拒绝收货成功");
                         }

@@ -208,7 +208,7 @@ namespace CallaTor.Views
             pictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                if (openFileDialog1.OpenFile().Length > 5242880)
+                if (new FileInfo(openFileDialog1.FileName).Length > 5242880)
                 {
                     MessageBox.Show("图片大小不能超过5M，请重新选择！");
                     return;

@@ -102,7 +102,8 @@ namespace CallaTor.Views
                 byte[] bt = new byte[fs.Length];
                 fs.Read(bt, 0, bt.Length);
                 fs.Close();
-                dsResult.Tables[1].Columns["拒绝退款原因编号"].ColumnName = "拒绝退货原因编号";
+                if (dsResult.Tables[1].Columns.Contains("拒绝退款原因编号"))//再次确定时已改过名
+                    dsResult.Tables[1].Columns["拒绝退款原因编号"].ColumnName = "拒绝退货原因编号";
                 DataRow drTmp = dsResult.Tables[1].Rows[0];
                 drTmp.BeginEdit();
                 drTmp["主帐号"] = WFPConfig.getDBname().Substring(0, WFPConfig.getDBname().Length - 1);
@@ -153,7 +154,8 @@ namespace CallaTor.Views
                 byte[] bt = new byte[fs.Length];
                 fs.Read(bt, 0, bt.Length);
                 fs.Close();
-                dsResult.Tables[1].Columns["拒绝退款原因编号"].ColumnName = "拒绝退货原因编号";
+                if (dsResult.Tables[1].Columns.Contains("拒绝退款原因编号"))//再次确定时已改过名
+                    dsResult.Tables[1].Columns["拒绝退款原因编号"].ColumnName = "拒绝退货原因编号";
                 DataRow drTmp = dsResult.Tables[1].Rows[0];
                 drTmp.BeginEdit();
                 drTmp["主帐号"] = WFPConfig.getDBname().Substring(0, WFPConfig.getDBname().Length - 1);
@@ -210,13 +212,13 @@ namespace CallaTor.Views
                 Dictionary<string, string> dicCondition = new Dictionary<string, string>();
                 DataTable dtResult = new DataTable();
                 ChangeGoodsBll change = new ChangeGoodsBll();
-                DataTable dt = change.RefuseChangeGoods(dsResult.Tables[1].Rows[0],Question.外部平台售后单号,cb_refuseReason.SelectedItem.ToString(),bt,RefuseTextbox.Text.Trim());
+                DataTable dt = change.RefuseChangeGoods(dsResult.Tables[1].Rows[0],Question.外部平台售后单号,((Common.ComboxData)cb_refuseReason.SelectedItem).Value,bt,RefuseTextbox.Text.Trim());
                 if (dt != null && dt.Rows.Count>0)
                 {
                     if (dt.Rows[0]["操作结果"].ToString() == "成功")
                     {
                         DataSet dsPost = new DataSet();
-                        dicCondition.Add("是否拒绝成功", "拒绝失败");
+                        dicCondition.Add("是否拒绝成功", "拒绝成功");
                         dt.Columns.Add("问题单号");
                         dt.Rows[0]["问题单号"] = Question.问题单编号;
                         dsPost.Tables.Add(dt);
@@ -242,7 +244,7 @@ namespace CallaTor.Views
 
                 }
                 Common common = new Common();
-                common.AddLogs(Common.AfterService.拒绝换货, drTmp, dtResult);
+                common.AddLogs(Common.AfterService.拒绝换货, drTmp, dt);
             }
             catch (Exception ex)
             {
@@ -257,7 +259,8 @@ namespace CallaTor.Views
         {
             try
             {
-                dsResult.Tables[1].Columns["拒绝退款原因编号"].ColumnName = "拒绝退货原因编号";
+                if (dsResult.Tables[1].Columns.Contains("拒绝退款原因编号"))//再次确定时已改过名
+                    dsResult.Tables[1].Columns["拒绝退款原因编号"].ColumnName = "拒绝退货原因编号";
                 DataRow drTmp = dsResult.Tables[1].Rows[0];
                 drTmp.BeginEdit();
                 drTmp["主帐号"] = WFPConfig.getDBname().Substring(0, WFPConfig.getDBname().Length - 1);

@@ -74,6 +74,7 @@ namespace CallaTor.Views
                     if (item > max)
                         max = item;
                 }
+                g.Dispose();
                 max = max < 200 ? 200 : max;
                 AddressComboBox.Width = max + 10;
                 this.Width = 200 + max + 10;
@@ -174,7 +175,7 @@ namespace CallaTor.Views
                     
                 }
                 Common common = new Common();
-                common.AddLogs(Common.AfterService.同意退货, dr, ds);
+                common.AddLogs(type == "换货" ? Common.AfterService.同意换货 : Common.AfterService.同意退货, dr, ds);
             }
             catch (Exception ex)
             {

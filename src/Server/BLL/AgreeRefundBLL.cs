@@ -54,7 +54,7 @@ namespace CallaTor.Server.BLL
                 Dictionary<string, string> Parms = new Dictionary<string, string>();
                 Parms.Add("同意退款查询", "查询");
                 DataSet result = arDal.AgreeRefund("WT_USR_T1433_210_01", Parms, ds);
-                if (result == null && type !="有赞")
+                if (result == null)
                 {
                     msg = "查询问题单信息失败";
                     return null;
@@ -457,7 +457,7 @@ namespace CallaTor.Server.BLL
                 dt.Columns.Add("问题单号");
                 dt.Rows[0]["问题单号"] = Questions.Rows[0]["问题单号"].ToString();
                 Common DRYY = new Common();
-                DRYY.AddLogs(Common.AfterService.同意收货, result.Tables[1].Rows[0], dt);
+                DRYY.AddLogs(Common.AfterService.同意换货, result.Tables[1].Rows[0], dt);
                 return dt;
             }
             catch (Exception ex)
