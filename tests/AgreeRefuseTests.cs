@@ -272,7 +272,7 @@ namespace CallaTor.Tests
         }
 
         /// <summary>
-        /// 拒绝退款：手工创建的不调平台、记下说明并写日志；淘宝的平台上卖家拒绝；两者都已拒绝退款
+        /// 拒绝退款：没点确定就关掉对话框的什么都不办；手工创建的不调平台、记下说明并写日志；淘宝的平台上卖家拒绝；两者都已拒绝退款
         /// </summary>
         [Fact]
         public void 拒绝退款手工创建与淘宝()
@@ -281,6 +281,9 @@ namespace CallaTor.Tests
             Platform("('TB2', '淘宝', '仅退款', 2000)");
             Ui.Run(() =>
             {
+                Ui.OnDialog<FrmRefuseRefundB>(f => f.Close());
+                Press(Open("Q1"), "barRefuseToRefund");
+                Assert.Equal("未处理/待处理/待处理", TestDb.Scalar(State + "'Q1'"));
                 Ui.OnDialog<FrmRefuseRefundB>(f => Refuse(f, "商品未收到不退款"));
                 foreach (string q in new[] { "Q1", "Q2" })
                 {

@@ -125,6 +125,15 @@ namespace CallaTor.Views
         }
 
         /// <summary>
+        /// 打开时清掉构造时的 Yes（它只表示可以打开）：不点确定就关掉窗口不算确定
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            DialogResult = DialogResult.None;
+            base.OnLoad(e);
+        }
+
+        /// <summary>
         /// 选择凭证图片（jpg/png/gif，不超过5M）
         /// </summary>
         private void Checkbutton_Click(object sender, EventArgs e)
