@@ -207,6 +207,8 @@ namespace CallaTor.Tests
                 BlankRelatedQuestion f = new BlankRelatedQuestion("B1", out dr);
                 Assert.Equal(DialogResult.Yes, dr);
                 f.Show();
+                //两张问题单的退货状态与空白单的状态
+                const string states = "SELECT group_concat(退货状态, '/') || '/' || (SELECT 状态 FROM 空白单) FROM 问题单";
                 Click(f, "btnRelated");
                 GridView details = Field<GridView>(f, "gvQuesDetial");
                 Assert.Equal("QM:1,QT:1", string.Join(",", Enumerable.Range(0, details.RowCount)
@@ -216,17 +218,17 @@ namespace CallaTor.Tests
                 Allot(f, 0, "0");
                 Click(f, "btnOK");
                 Assert.Equal(" 未分配数量必须为0！", Ui.Messages.Last());
-                Assert.Equal("已同意退货/已同意退货/未关联", TestDb.Scalar("SELECT group_concat(退货状态, '/') || '/' || (SELECT 状态 FROM 空白单) FROM 问题单"));
+                Assert.Equal("已同意退货/已同意退货/未关联", TestDb.Scalar(states));
                 Allot(f, 1, "2");
                 TestDb.PlatformDown(true);
                 Click(f, "btnOK");
                 TestDb.PlatformDown(false);
                 Assert.Contains("SqliteException", Ui.Messages.Last());
-                Assert.Equal("已同意退货/已同意退货/未关联", TestDb.Scalar("SELECT group_concat(退货状态, '/') || '/' || (SELECT 状态 FROM 空白单) FROM 问题单"));
+                Assert.Equal("已同意退货/已同意退货/未关联", TestDb.Scalar(states));
                 Click(f, "btnOK");
                 Assert.Equal("关联售后问题单成功：QT", Ui.Messages.Last());
                 Assert.Equal("卖家已收货", Dispute("TMT"));
-                Assert.Equal("已同意退货/已收货/已关联", TestDb.Scalar("SELECT group_concat(退货状态, '/') || '/' || (SELECT 状态 FROM 空白单) FROM 问题单"));
+                Assert.Equal("已同意退货/已收货/已关联", TestDb.Scalar(states));
                 Assert.Equal("B1/SF1/2", TestDb.Scalar("SELECT 空白单单号 || '/' || 退回快递单号 || '/' || (SELECT 实退到货数量 FROM 问题单明细 WHERE 问题单编号 = 'QT' AND 退换补 = '退') FROM 问题单 WHERE 问题单编号 = 'QT'"));
             });
         }

@@ -210,7 +210,6 @@ namespace CallaTor.Views
                 drTmp["主帐号"] = WFPConfig.getDBname().Substring(0, WFPConfig.getDBname().Length - 1);
                 drTmp.EndEdit();
                 Dictionary<string, string> dicCondition = new Dictionary<string, string>();
-                DataTable dtResult = new DataTable();
                 ChangeGoodsBll change = new ChangeGoodsBll();
                 DataTable dt = change.RefuseChangeGoods(dsResult.Tables[1].Rows[0],Question.外部平台售后单号,((Common.ComboxData)cb_refuseReason.SelectedItem).Value,bt,RefuseTextbox.Text.Trim());
                 if (dt != null && dt.Rows.Count>0)
