@@ -703,10 +703,10 @@ namespace CallaTor
                     Dictionary<string, string> cusInfo = new Dictionary<string, string>();
                     foreach (DataRow r in zdy_data.Rows)
                     {
-                        if (!((object)gvQuestionaryList1.GetRowCellValue(SelectRowsNum, r["TC1604"].ToString())).ToString().Trim().Equals(_oldValues[r["TC1604"].ToString()].ToString()))
+                        if (!gvQuestionaryList1.GetRowCellValue(SelectRowsNum, r["TC1604"].ToString()).ToString().Trim().Equals(_oldValues[r["TC1604"].ToString()].ToString()))
                         {
                             flag = true;
-                            cusInfo.Add(r["TC1603"].ToString(), ((object)gvQuestionaryList1.GetRowCellValue(SelectRowsNum, r["TC1604"].ToString())).ToString().Trim());
+                            cusInfo.Add(r["TC1603"].ToString(), gvQuestionaryList1.GetRowCellValue(SelectRowsNum, r["TC1604"].ToString()).ToString().Trim());
                             cusInfo.Add(r["TC1603"].ToString() + "_title", r["TC1604"].ToString().ToString().Trim());
                         }
                     }

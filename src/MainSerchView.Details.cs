@@ -403,7 +403,7 @@ namespace CallaTor
                         if (_afterSalesType.Equals("换货"))
                         {
                             double itemSum = Convert.ToInt32(item["申请退换补数量"].ToString()) * Convert.ToDouble(item["成交单价"].ToString());
-                            if (item["退换补"].ToString().Equals("退")) returnSum += Convert.ToDouble(itemSum);
+                            if (item["退换补"].ToString().Equals("退")) returnSum += itemSum;
                             if (item["退换补"].ToString().Equals("换")) exchangeSum += itemSum;
                         }
                     }

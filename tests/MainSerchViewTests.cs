@@ -310,7 +310,7 @@ namespace CallaTor.Tests
                 MainSerchView f = Open();
                 ComboBox cond = Field<ComboBox>(f, "cb_condition");
                 cond.SelectedIndex = cond.FindStringExact("买家ID");
-                DataGridView grid = (DataGridView)typeof(GridControl).GetField("Grid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Field<GridControl>(f, "grdQuestionaryList1"));
+                DataGridView grid = Ui.Grid(Grid(f));
                 Drag(grid, grid.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == "退回快递单号"), 222); //用户拖列宽
                 f.Close();
 

@@ -878,17 +878,17 @@ namespace CallaTor.Controls
         private void gvDetail_CustomDrawRowIndicator(object sender, RowIndicatorCustomDrawEventArgs e)
         {
             //将grid view列表的序号设置为显示当前列数
-            if (e.Info.IsRowIndicator && (e as DevExpress.XtraGrid.Views.Base.RowObjectCustomDrawEventArgs).RowHandle >= 0)
+            if (e.Info.IsRowIndicator && e.RowHandle >= 0)
             {
-                e.Info.DisplayText = ((e as DevExpress.XtraGrid.Views.Base.RowObjectCustomDrawEventArgs).RowHandle + 1).ToString();
+                e.Info.DisplayText = (e.RowHandle + 1).ToString();
             }
         }
         //换货表列表row行显示
         private void gvExchangeList_CustomDrawRowIndicator(object sender, RowIndicatorCustomDrawEventArgs e)
         {
-            if (e.Info.IsRowIndicator && (e as DevExpress.XtraGrid.Views.Base.RowObjectCustomDrawEventArgs).RowHandle >= 0)
+            if (e.Info.IsRowIndicator && e.RowHandle >= 0)
             {
-                e.Info.DisplayText = ((e as DevExpress.XtraGrid.Views.Base.RowObjectCustomDrawEventArgs).RowHandle + 1).ToString();
+                e.Info.DisplayText = (e.RowHandle + 1).ToString();
             }
         }
 

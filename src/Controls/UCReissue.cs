@@ -588,7 +588,7 @@ namespace CallaTor.Controls
                     else
                     {
                         decimal price = Convert.ToDecimal(this.gvReissueList.GetRowCellValue(selectRowIndex, "销售价"));
-                        this.gvReissueList.SetRowCellValue(selectRowIndex, "补发金额", ((decimal)itemcount * price).ToString("0.0000"));
+                        this.gvReissueList.SetRowCellValue(selectRowIndex, "补发金额", (itemcount * price).ToString("0.0000"));
                     }
                    
                 }

@@ -1061,7 +1061,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         #region 表格同步
         /// <summary>表格与本视图一致（同一数据、同样行数）</summary>
-        bool InSync => attached != null && attached.Grid.DataSource == (object)source && attached.Grid.Rows.Count == RowCount;
+        bool InSync => attached != null && attached.Grid.DataSource == source && attached.Grid.Rows.Count == RowCount;
 
         /// <summary>
         /// 让表格跟上本视图：1 只同步当前行，2 并重建列与数据源。表格已有句柄时合并到消息循环中做（不在表格事件中重入）
