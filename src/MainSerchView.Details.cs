@@ -274,8 +274,7 @@ namespace CallaTor
                 try
                 {
                     DevExpress.XtraGrid.Views.Grid.GridView view = sender as DevExpress.XtraGrid.Views.Grid.GridView;
-                    string fieldValue = ((System.Data.DataRowView)(e.Row))["产品图片"].ToString();
-                    string path = fieldValue;
+                    string path = ((System.Data.DataRowView)(e.Row))["产品图片"].ToString();
                     PictureBox pb = new PictureBox();
                     pb.Load(path);
                     Bitmap img = new Bitmap(pb.Image);
@@ -331,8 +330,7 @@ namespace CallaTor
                 {
                     try
                     {
-                        var fieldValue = gv_productList.GetRowCellValue(index, "产品图片").ToString();
-                        var path = fieldValue;
+                        var path = gv_productList.GetRowCellValue(index, "产品图片").ToString();
                         pictureBox.Load(path);
                         pictureBox.Location = new Point(gc_productList.Location.X + e.X, gc_productList.Location.Y + e.Y + splitContainerControlWin641.SplitterPosition + splitContainerControl.SplitterPosition); //让图片显示在鼠标的位置
                         pictureBox.Visible = true;

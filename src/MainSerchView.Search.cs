@@ -522,13 +522,11 @@ namespace CallaTor
                 DataRow[] drDelete = dtQuestionDetailList.Select("问题单编号='" + searchId + "'");
                 foreach (DataRow dr in drDelete)
                 {
-                    DataRow deleteDr = dr;
-                    dtQuestionDetailList.Rows.Remove(deleteDr);
+                    dtQuestionDetailList.Rows.Remove(dr);
                 }
 
-                foreach (var s in dtQuestionDetail.Rows)
+                foreach (DataRow n in dtQuestionDetail.Rows)
                 {
-                    DataRow n = (DataRow)s;
                     dtQuestionDetailList.Rows.Add(n.ItemArray);
                 }               
             }
@@ -545,8 +543,7 @@ namespace CallaTor
                 DataRow[] drFilter = dtQuestionDetailList.Select("问题单编号='" + searchId + "'");
                 foreach (DataRow dr in drFilter)
                 {
-                    DataRow newDr = dr;
-                    dtQuestionDetail.Rows.Add(newDr.ItemArray);
+                    dtQuestionDetail.Rows.Add(dr.ItemArray);
                 }
             }
 

@@ -245,29 +245,25 @@ namespace CallaTor.Controls
                             DataTable dt = OrderDetails.Clone();
                             if (DisplayType == 0)
                             {
-                                foreach (DataRow item in OrderDetails.Rows)
+                                foreach (DataRow rowDetail in OrderDetails.Rows)
                                 {
-                                    DataRow rowDetail = item;
                                     dt.Rows.Add(rowDetail.ItemArray);
                                 }
                             }
                             else
                             {
-                                foreach (DataRow item in OrderSuitDetails.Rows)
+                                foreach (DataRow rowDetail in OrderSuitDetails.Rows)
                                 {
-                                    DataRow rowDetail = item;
                                     dt.Rows.Add(rowDetail.ItemArray);
                                 }
 
-                                foreach (DataRow item in OrderDetails.Select("是否套装='套装单品'"))
+                                foreach (DataRow rowDetail in OrderDetails.Select("是否套装='套装单品'"))
                                 {
-                                    DataRow rowDetail = item;
                                     dt.Rows.Add(rowDetail.ItemArray);
                                 }
 
-                                foreach (DataRow item in dt.Select("是否套装='套装单品'"))
+                                foreach (DataRow rowDetail in dt.Select("是否套装='套装单品'"))
                                 {
-                                    DataRow rowDetail = item;
                                     rowDetail["申请退货数量"] = 0;
                                 }
 
@@ -277,15 +273,13 @@ namespace CallaTor.Controls
                             {
                                 dt.Columns.Add("退换补");
                             }
-                            foreach (DataRow item in dt.Rows)
+                            foreach (DataRow rowbu in dt.Rows)
                             {
-                                DataRow rowbu = item;
                                 rowbu["退换补"] = "退";
                             }
 
-                            foreach (DataRow item in dtExchange.Rows)
+                            foreach (DataRow rowhuan in dtExchange.Rows)
                             {
-                                DataRow rowhuan = item;
                                 DataRow rowDetail = dt.NewRow();
                                 rowDetail["网店品名"] = rowhuan["产品品名"].ToString();
                                 rowDetail["软件规格"] = rowhuan["软件规格"].ToString();
@@ -515,9 +509,8 @@ namespace CallaTor.Controls
 
             if (result == System.Windows.Forms.DialogResult.OK)
             {
-                foreach (DataRow item in fap.dtProductList.Rows)
+                foreach (DataRow drProduct in fap.dtProductList.Rows)
                 {
-                    DataRow drProduct = item;
                     DataRow[] Arydr = dtExchange.Select("条形码='" + drProduct["条形码"].ToString() + "'");
                     if (Arydr.Length > 0)
                     {

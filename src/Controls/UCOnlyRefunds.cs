@@ -199,32 +199,27 @@ namespace CallaTor.Controls
             //2、AfterSalesBillDetail
             DataTable dtReBill = OrderDetails.Clone();
 
-            DataRow drBillDetail;
             if (OrderDetails.Rows.Count > 0)
             {
                 if (DisplayType == 0)
                 {
-                    foreach (DataRow row in OrderDetails.Rows)
+                    foreach (DataRow drBillDetail in OrderDetails.Rows)
                     {
-                        drBillDetail = row;
                         dtReBill.Rows.Add(drBillDetail.ItemArray);
                     }
                 }
                 else
                 {
-                    foreach (DataRow row in OrderSuitDetails.Rows)
+                    foreach (DataRow drBillDetail in OrderSuitDetails.Rows)
                     {
-                        drBillDetail = row;
                         dtReBill.Rows.Add(drBillDetail.ItemArray);
                     }
-                    foreach (DataRow row in OrderDetails.Select("是否套装='套装单品'"))
+                    foreach (DataRow drBillDetail in OrderDetails.Select("是否套装='套装单品'"))
                     {
-                        drBillDetail = row;
                         dtReBill.Rows.Add(drBillDetail.ItemArray);
                     }
-                    foreach (DataRow row in dtReBill.Select("是否套装='套装单品'"))
+                    foreach (DataRow drBillDetail in dtReBill.Select("是否套装='套装单品'"))
                     {
-                        drBillDetail = row;
                         drBillDetail["申请退货数量"] = 0;
                     }
                 }
@@ -233,9 +228,8 @@ namespace CallaTor.Controls
             {
                 dtReBill.Columns.Add("退换补");
             }
-            foreach (DataRow row in dtReBill.Rows)
+            foreach (DataRow drBillDetail in dtReBill.Rows)
             {
-                drBillDetail = row;
                 drBillDetail["退换补"] = "退";
                 if (DisplayType == 0 || (DisplayType == 1 && !drBillDetail["是否套装"].Equals("套装单品")))
                 {

@@ -225,9 +225,8 @@ namespace CallaTor.Controls
                     dtQues.Columns.Add("额外退款说明");
                     dtQues.Columns.Add("客服备注");
                     dtQues.Columns.Add("买家地址");
-                    int selRowIndex = SelectedDetailIndex;
-                    string plne = gvDetail.GetRowCellValue(selRowIndex, "订单编号").ToString();
-                    DataRow[] drl = OrderList.Select("订单编号='" + plne.Replace("'", "''") + "'");
+                    string orderNo = gvDetail.GetRowCellValue(SelectedDetailIndex, "订单编号").ToString();
+                    DataRow[] drl = OrderList.Select("订单编号='" + orderNo.Replace("'", "''") + "'");
                     DataRow drq = dtQues.NewRow();
                     drq["外部平台单号"] = drl[0]["外部平台单号"].ToString();
                     drq["订单编号"] = drl[0]["订单编号"].ToString();

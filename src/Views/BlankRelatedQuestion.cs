@@ -897,17 +897,15 @@ namespace CallaTor.Views
 
         private bool IscheckNumber()
         {
-            bool flag = true;
             for (int i = 0; i < gvProducts.RowCount; i++)
             {
                 int allotnum = Convert.ToInt32(gvProducts.GetRowCellValue(i, "未分配数量"));
                 if (allotnum != 0)
                 {
-                    flag = false;
-                    return flag;
+                    return false;
                 }
             }
-            return flag;
+            return true;
         }
 
         #endregion

@@ -526,7 +526,6 @@ namespace CallaTor.Server.BLL
                 }              
                 else
                 {
-                    Common DRYY1 = new Common();
                     return null;
                 }
             }
