@@ -596,7 +596,7 @@ namespace CallaTor
                 string returnCompany = gvQuestionaryList1.GetRowCellValue(SelectRowsNum, "退回快递公司").ToString().Trim();
                 string returnNums = gvQuestionaryList1.GetRowCellValue(SelectRowsNum, "退回快递单号").ToString().Trim();
                 string datasource = gvQuestionaryList1.GetRowCellValue(SelectRowsNum, "单据来源").ToString().Trim();
-                string returnPostpone = gvQuestionaryList1.GetRowCellValue(SelectRowsNum, "退运费").ToString().Trim();
+                string returnFreight = gvQuestionaryList1.GetRowCellValue(SelectRowsNum, "退运费").ToString().Trim();
                 string refundfre = gvQuestionaryList1.GetRowCellValue(SelectRowsNum, "退款总金额").ToString().Trim();
                 string returnState = gvQuestionaryList1.GetRowCellValue(SelectRowsNum, "退货状态").ToString().Trim();
                 string retrsales = gvQuestionaryList1.GetRowCellValue(SelectRowsNum, "售后备注").ToString().Trim();
@@ -615,7 +615,7 @@ namespace CallaTor
                     )
                 {
                     if (!returnCompany.ToString().Equals(_oldValues["退回快递公司"].ToString()) ||
-                        !returnNums.ToString().Equals(_oldValues["退回快递单号"].ToString()) || !returnPostpone.ToString().Equals(_oldValues["退运费"].ToString()))
+                        !returnNums.ToString().Equals(_oldValues["退回快递单号"].ToString()) || !returnFreight.ToString().Equals(_oldValues["退运费"].ToString()))
                     {
                         flag = true;
                         if ((refundType.Equals("退货退款") || refundType.Equals("换货")) && (returnState.Equals("部分收货") || returnState.Equals("已收货")))
@@ -717,7 +717,7 @@ namespace CallaTor
                         cusInfo.Add("退回快递公司", returnCompany);
                         cusInfo.Add("问题处理人", WFPConfig.Login_UserName);
                         cusInfo.Add("问题单编号", questionaryNumber);
-                        cusInfo.Add("退运费", returnPostpone);
+                        cusInfo.Add("退运费", returnFreight);
                         cusInfo.Add("售后备注", retrsales);
                         cusInfo.Add("额外退款类型", refundTypebao);
                         cusInfo.Add("额外退款金额", Refunexbao);

@@ -138,31 +138,31 @@ namespace CallaTor
         {
             if (barRightList.FindAll(a => a.Button.Name.Equals("barAgreeToReturn") && a.Enabled).Count > 0)
             {
-                Common.CheckButtonEnable(barAgreeToReturn, _afterSalesType, _returnStatus, _refundStatus, _onlineStatus, _dellStatues, flag, isReturnGoods, _isAgreeReturnGoods);
+                Common.CheckButtonEnable(barAgreeToReturn, _afterSalesType, _returnStatus, _refundStatus, _onlineStatus, _dellStatues, isShowZdySet, isReturnGoods, _isAgreeReturnGoods);
             }
             if (barRightList.FindAll(a => a.Button.Name.Equals("barRefuseToReturn") && a.Enabled).Count > 0)
             {
-                Common.CheckButtonEnable(barRefuseToReturn, _afterSalesType, _returnStatus, _refundStatus, _onlineStatus, _dellStatues, flag, isReturnGoods, _isAgreeReturnGoods);
+                Common.CheckButtonEnable(barRefuseToReturn, _afterSalesType, _returnStatus, _refundStatus, _onlineStatus, _dellStatues, isShowZdySet, isReturnGoods, _isAgreeReturnGoods);
             }
             if (barRightList.FindAll(a => a.Button.Name.Equals("barAgreeToRefund") && a.Enabled).Count > 0)
             {
-                Common.CheckButtonEnable(barAgreeToRefund, _afterSalesType, _returnStatus, _refundStatus, _onlineStatus, _dellStatues, flag, isReturnGoods, _isAgreeReturnGoods);
+                Common.CheckButtonEnable(barAgreeToRefund, _afterSalesType, _returnStatus, _refundStatus, _onlineStatus, _dellStatues, isShowZdySet, isReturnGoods, _isAgreeReturnGoods);
             }
             if (barRightList.FindAll(a => a.Button.Name.Equals("barRefuseToRefund") && a.Enabled).Count > 0)
             {
-                Common.CheckButtonEnable(barRefuseToRefund, _afterSalesType, _returnStatus, _refundStatus, _onlineStatus, _dellStatues, flag, isReturnGoods, _isAgreeReturnGoods);
+                Common.CheckButtonEnable(barRefuseToRefund, _afterSalesType, _returnStatus, _refundStatus, _onlineStatus, _dellStatues, isShowZdySet, isReturnGoods, _isAgreeReturnGoods);
             }
             if (barRightList.FindAll(a => a.Button.Name.Equals("barReturnGoods") && a.Enabled).Count > 0)
             {
-                Common.CheckButtonEnable(barReturnGoods, _afterSalesType, _returnStatus, _refundStatus, _onlineStatus, _dellStatues, flag, isReturnGoods, _isAgreeReturnGoods);
+                Common.CheckButtonEnable(barReturnGoods, _afterSalesType, _returnStatus, _refundStatus, _onlineStatus, _dellStatues, isShowZdySet, isReturnGoods, _isAgreeReturnGoods);
             }
             if (barRightList.FindAll(a => a.Button.Name.Equals("barCancel") && a.Enabled).Count > 0)
             {
-                Common.CheckButtonEnable(barCancel, _afterSalesType, _returnStatus, _refundStatus, _onlineStatus, _dellStatues, flag, isReturnGoods, _isAgreeReturnGoods);
+                Common.CheckButtonEnable(barCancel, _afterSalesType, _returnStatus, _refundStatus, _onlineStatus, _dellStatues, isShowZdySet, isReturnGoods, _isAgreeReturnGoods);
             }
             if (barRightList.FindAll(a => a.Button.Name.Equals("barExtraRefunds") && a.Enabled).Count > 0 && SelectDistribution == false)
             {
-                Common.CheckButtonEnable(barExtraRefunds, _afterSalesType, _returnStatus, _refundStatus, _onlineStatus, _dellStatues, flag, isReturnGoods, _isAgreeReturnGoods);
+                Common.CheckButtonEnable(barExtraRefunds, _afterSalesType, _returnStatus, _refundStatus, _onlineStatus, _dellStatues, isShowZdySet, isReturnGoods, _isAgreeReturnGoods);
             }
             else
             {
@@ -170,7 +170,7 @@ namespace CallaTor
             }
             if (barRightList.FindAll(a => a.Button.Name.Equals("barRefuseReceive") && a.Enabled).Count > 0 && SelectDistribution == false)
             {
-                Common.CheckButtonEnable(barRefuseReceive, _afterSalesType, _returnStatus, _refundStatus, _onlineStatus, _dellStatues, flag, isReturnGoods, _isAgreeReturnGoods);
+                Common.CheckButtonEnable(barRefuseReceive, _afterSalesType, _returnStatus, _refundStatus, _onlineStatus, _dellStatues, isShowZdySet, isReturnGoods, _isAgreeReturnGoods);
             }
             else
             {

@@ -248,7 +248,7 @@ namespace CallaTor
                 dtQuestion = ds.Tables[1];
                 dtQuestionDetailList = ds.Tables[3];
                 string showZdySet = ds.Tables[4].Rows[0][0].ToString();
-                flag = showZdySet.Equals("0") ? false : true;
+                isShowZdySet = showZdySet.Equals("0") ? false : true;
                 string returnGoods = ds.Tables[5].Rows[0][0].ToString();
                 isReturnGoods = returnGoods.Equals("1") ? true : false;
                 if (dtQuestion.Rows.Count == 0)

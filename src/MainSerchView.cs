@@ -85,7 +85,7 @@ namespace CallaTor
         private string ExportFileName = string.Empty;//文件名
         private bool blnLoadColumnStyle = false;
 
-        private bool flag = false;
+        private bool isShowZdySet = false;
         /// <summary>
         /// 是否开启SN码
         /// </summary>
@@ -362,7 +362,7 @@ namespace CallaTor
                     //复位
                     string os售后类型 = gvQuestionaryList1.GetRowCellValue(rowIndex, "售后类型").ToString().Trim();
                     string os退回快递公司 = gvQuestionaryList1.GetRowCellValue(rowIndex, "退回快递公司").ToString().Trim();
-                    string os退回快递单号name = gvQuestionaryList1.GetRowCellValue(rowIndex, "退回快递单号").ToString().Trim();
+                    string os退回快递单号 = gvQuestionaryList1.GetRowCellValue(rowIndex, "退回快递单号").ToString().Trim();
                     string os退运费 = gvQuestionaryList1.GetRowCellValue(rowIndex, "退运费").ToString().Trim();
                     string os售后备注 = gvQuestionaryList1.GetRowCellValue(rowIndex, "售后备注").ToString().Trim();
                     string os额外退款金额 = gvQuestionaryList1.GetRowCellValue(rowIndex, "额外退款金额").ToString().Trim();
@@ -393,11 +393,11 @@ namespace CallaTor
                         }
                         if (_oldValues.ContainsKey("退回快递单号"))
                         {
-                            _oldValues["退回快递单号"] = os退回快递单号name;
+                            _oldValues["退回快递单号"] = os退回快递单号;
                         }
                         else
                         {
-                            _oldValues.Add("退回快递单号", os退回快递单号name);
+                            _oldValues.Add("退回快递单号", os退回快递单号);
                         }
                         if (_oldValues.ContainsKey("退运费"))
                         {

@@ -621,8 +621,8 @@ namespace CallaTor.Controls
                 flag = false;
                 pattern = @"^([0-9]\d*)$";
                 Regex regex = new Regex(pattern);
-                string theIp = e.Value.ToString();
-                if (theIp.Length > 9)
+                string value = e.Value.ToString();
+                if (value.Length > 9)
                 {
                     e.Valid = false;
                     e.ErrorText = "数据格式不正确!";
@@ -630,7 +630,7 @@ namespace CallaTor.Controls
                 }
                 else
                 {
-                    if (!regex.IsMatch(theIp))
+                    if (!regex.IsMatch(value))
                     {
                         e.Valid = false;
                         e.ErrorText = "数据格式不正确!";

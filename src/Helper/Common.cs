@@ -208,9 +208,9 @@ namespace CallaTor.Helper
         /// 按问题单的状态设置操作按钮是否可用（按钮名一条规则）。
         /// 已完成或作废的问题单什么都不能做；调用平台的同意/拒绝要求平台售后单未结束。
         /// </summary>
-        /// <param name="flag">设置“显示自定义设置”：开启时才可额外退款</param>
+        /// <param name="isShowZdySet">设置“显示自定义设置”：开启时才可额外退款</param>
         /// <param name="isReturnGoods">设置“收货后退款”：退货退款须收到退货才可同意退款</param>
-        public static void CheckButtonEnable(BarButtonItem btn, string 售后类型, string 退货状态, string 退款状态, string 线上状态, string 单据状态, bool flag, bool isReturnGoods, string 是否同意退货)
+        public static void CheckButtonEnable(BarButtonItem btn, string 售后类型, string 退货状态, string 退款状态, string 线上状态, string 单据状态, bool isShowZdySet, bool isReturnGoods, string 是否同意退货)
         {
             bool 退款类 = 售后类型 == "退货退款" || 售后类型 == "仅退款";
             bool 退货类 = 售后类型 == "退货退款" || 售后类型 == "换货";
@@ -241,7 +241,7 @@ namespace CallaTor.Helper
                     可用 = 退款状态 != "已同意退款" && !已收到退货;
                     break;
                 case "barExtraRefunds":     //额外退款：开启自定义设置，退款未处理
-                    可用 = flag && 退款类 && 退款未处理;
+                    可用 = isShowZdySet && 退款类 && 退款未处理;
                     break;
                 case "barRefuseReceive":    //拒绝收货（换货）：已同意换货，尚未收货
                     可用 = 售后类型 == "换货" && 已同意退货 && 退货状态 == "已同意退货" && 线上未结束;

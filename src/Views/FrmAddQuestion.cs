@@ -20,12 +20,12 @@ namespace CallaTor.Views
         public static DataSet dsReason = null;
         public static DataSet dsOrder = null;
 
-        private static string bq;
+        private static string afterSalesType;
 
         public static string AfterSalesType
         {
-            set { bq = value; }
-            get { return bq; }
+            set { afterSalesType = value; }
+            get { return afterSalesType; }
         }
 
         private UCRefunds _ucRefunds = null;

@@ -81,8 +81,8 @@ namespace CallaTor.Views
                     Dictionary<string, string> dic = new Dictionary<string, string>();
                     dic.Add("问题单号", QuestionNum);
                     dic.Add("拒绝退款查询", "查询");
-                    CallaTor.Server.BLL.RefuseRefundBll beg = new CallaTor.Server.BLL.RefuseRefundBll();
-                    DataSet dsTemp = beg.RefuseRefund(dic);
+                    CallaTor.Server.BLL.RefuseRefundBll bll = new CallaTor.Server.BLL.RefuseRefundBll();
+                    DataSet dsTemp = bll.RefuseRefund(dic);
                     if (dsTemp != null && dsTemp.Tables.Count > 1 && dsTemp.Tables[1].Rows.Count > 0)
                     {
                         if (!dsTemp.Tables[1].Columns.Contains("退款编号") && dsTemp.Tables[1].Columns.Contains("msg"))
@@ -138,8 +138,8 @@ namespace CallaTor.Views
                     Dictionary<string, string> dic = new Dictionary<string, string>();
                     dic.Add("问题单号", QuestionNum);
                     dic.Add("拒绝退款查询", "查询");
-                    CallaTor.Server.BLL.RefuseRefundBll beg = new CallaTor.Server.BLL.RefuseRefundBll();
-                    DataSet dsTemp = beg.RefuseRefund(dic);
+                    CallaTor.Server.BLL.RefuseRefundBll bll = new CallaTor.Server.BLL.RefuseRefundBll();
+                    DataSet dsTemp = bll.RefuseRefund(dic);
                     if (dsTemp != null && dsTemp.Tables.Count > 1 && dsTemp.Tables[1].Rows.Count > 0)
                     {
                         if (!dsTemp.Tables[1].Columns.Contains("退款编号") && dsTemp.Tables[1].Columns.Contains("msg"))

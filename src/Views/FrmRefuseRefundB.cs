@@ -32,8 +32,8 @@ namespace CallaTor.Views
             dic.Add("问题单号", Question.问题单编号);
             dic.Add("拒绝退款查询", "拒绝退款查询");
 
-            RefuseRefundBll beg = new RefuseRefundBll();
-            dsResult = beg.QueryRefuseRefund(dic);
+            RefuseRefundBll bll = new RefuseRefundBll();
+            dsResult = bll.QueryRefuseRefund(dic);
 
             if (dsResult != null && dsResult.Tables.Count > 1 && dsResult.Tables[1].Rows.Count > 0)
             {

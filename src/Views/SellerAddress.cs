@@ -118,8 +118,8 @@ namespace CallaTor.Views
                     }
                     else
                     {
-                        Zendazo_YouZan.YouZanAfterSales tmall = new Zendazo_YouZan.YouZanAfterSales();
-                        ds = tmall.AgreeReturn(dr, dr);
+                        Zendazo_YouZan.YouZanAfterSales youzan = new Zendazo_YouZan.YouZanAfterSales();
+                        ds = youzan.AgreeReturn(dr, dr);
                     }
                     if (ds != null && ds.Rows.Count > 0 && ds.Columns.Contains("是否成功") && ds.Columns.Contains("描述"))
                     {

@@ -229,16 +229,16 @@ namespace CallaTor.Server.BLL
                     }
                 }
                 if (msg.Length > 0) msg = msg.Substring(0, msg.Length - 1); msg += "同意退款失败，不能返回验证码，请取消失败单据后再试";
-                Action<DataTable> TtoRefund = DataTable => 
+                Action<DataTable> logCodeFailure = table => 
                 {
                     AgreeRefundDal arDal = new AgreeRefundDal();
                     Dictionary<string, string> Parms = new Dictionary<string, string>();
                     Parms.Add("获取短信验证码失败写入日志", "获取短信验证码失败写入日志");
                     DataSet ds = new DataSet();
-                    ds.Tables.Add(DataTable.Copy());
+                    ds.Tables.Add(table.Copy());
                     arDal.AgreeRefund("WT_USR_T1433_210_03", Parms, ds);	
                 };
-                TtoRefund.BeginInvoke(Dtlist, null, null);
+                logCodeFailure.BeginInvoke(Dtlist, null, null);
                 if (result.Select("英文描述 ='Remote service error'").Length > 0)
                 {
                     msg = "远程服务错误";
@@ -270,10 +270,10 @@ namespace CallaTor.Server.BLL
             }
             else
             {
-                TaoBaoAfterSales dt = new TaoBaoAfterSales();
+                TaoBaoAfterSales taobao = new TaoBaoAfterSales();
                 if (wsh.Rows.Count != 0)
                 {
-                    DataTable dttemp = dt.RefundReview(dr, wsh);
+                    DataTable dttemp = taobao.RefundReview(dr, wsh);
                     Common DRYY = new Common();
                     DRYY.AddLogs(Common.AfterService.同意退款, dr, dttemp);
                     if (dttemp != null && dttemp.Rows.Count > 0 && dttemp.Columns.Contains("是否成功") && dttemp.Columns.Contains("描述"))
@@ -292,16 +292,16 @@ namespace CallaTor.Server.BLL
                 }
                 //   审核结束
                 sh = ToDataTable(Dtlist.Select("审核状态='已审核'"), Dtlist.Rows[0]);
-                Action<DataTable> dTable = DataTable =>
+                Action<DataTable> updateAuditState = table =>
                 {
                     AgreeRefundDal arDal = new AgreeRefundDal();
                     Dictionary<string, string> Parms = new Dictionary<string, string>();
                     Parms.Add("更新审核状态", "更新审核状态");
                     DataSet ds = new DataSet();
-                    ds.Tables.Add(DataTable.Copy());
+                    ds.Tables.Add(table.Copy());
                     arDal.AgreeRefund("WT_USR_T1433_210_02", Parms, ds);
                 };
-                dTable.BeginInvoke(Dtlist, null, null);
+                updateAuditState.BeginInvoke(Dtlist, null, null);
 
                 if (sh == null || sh.Rows.Count == 0)
                 {
@@ -309,7 +309,7 @@ namespace CallaTor.Server.BLL
                     return Dtlist.Copy();
                 }
 
-                DataTable result = dt.Agreerefund(dr, sh,"");
+                DataTable result = taobao.Agreerefund(dr, sh,"");
                 Common DRYY1 = new Common();
                 DRYY1.AddLogs(Common.AfterService.同意退款, dr, result);
                 if (result != null && result.Rows.Count > 0 && result.Columns.Contains("是否成功") && result.Columns.Contains("描述"))
@@ -508,16 +508,16 @@ namespace CallaTor.Server.BLL
                 }
                 //   审核结束
                 sh = ToDataTable(Dtlist.Select("审核状态='已审核'"), Dtlist.Rows[0]);
-                Action<DataTable> dTable = DataTable =>
+                Action<DataTable> updateAuditState = table =>
                 {
                     AgreeRefundDal arDal = new AgreeRefundDal();
                     Dictionary<string, string> Parms = new Dictionary<string, string>();
                     Parms.Add("更新审核状态", "更新审核状态");
                     DataSet ds = new DataSet();
-                    ds.Tables.Add(DataTable.Copy());
+                    ds.Tables.Add(table.Copy());
                     arDal.AgreeRefund("WT_USR_T1433_66_02", Parms, ds);
                 };
-                dTable.BeginInvoke(Dtlist, null, null);
+                updateAuditState.BeginInvoke(Dtlist, null, null);
 
                 if (sh == null || sh.Rows.Count == 0)
                 {

@@ -41,11 +41,11 @@ namespace CallaTor.Server.BLL
             Err = dalQuestionSerch.err;
             return ds;
         }
-        private string bl;
+        private string err;
         public string Err
         {
-            get { return bl; }
-            set { bl = value; }
+            get { return err; }
+            set { err = value; }
         }
         #endregion
 

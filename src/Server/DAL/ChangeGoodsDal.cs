@@ -18,7 +18,7 @@ namespace CallaTor.Server.DAL
         string agreeReceiveGoodsWorkTable = "WT_USR_T1433_66_01";
 
         //同意换货界面工作表
-        string agrreReturnGoodsWorkTable = "";
+        string agrreChangeGoodsWorkTable = "";
 
         //拒绝换货界面工作表
         string refuseChangeGoodsWorkTable = "";
