@@ -159,7 +159,7 @@ namespace CallaTor.Tests
         {
             TestDb.Fresh(Questions("('Q1', 'S2', '天猫', '线上下载', '退货退款', 'TM1', 20)"));
             Platform("('TM1', '天猫', '退货退款', 2000)");
-            string picture = Path.Combine(Path.GetTempPath(), "w9-evidence.png");
+            string picture = Path.Combine(Path.GetTempPath(), "refuse-evidence.png");
             using (Bitmap b = new Bitmap(4, 4)) b.Save(picture, ImageFormat.Png);
             Ui.Run(() =>
             {
