@@ -554,7 +554,7 @@ namespace CallaTor
                 e.Handled = true;
                 return;
             }
-            else if (e.KeyChar == (char)8)//退格
+            else if (e.KeyChar == (char)Keys.Back)//退格
             {
 
             }

@@ -623,7 +623,7 @@ namespace CallaTor.Controls
         //退款总金额
         private void txtExpressCost_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if ((e.KeyChar < '0' || e.KeyChar > '9') && (e.KeyChar != 8) && (e.KeyChar != '.'))
+            if ((e.KeyChar < '0' || e.KeyChar > '9') && (e.KeyChar != (char)Keys.Back) && (e.KeyChar != '.'))
                 e.Handled = true;
 
             if (e.KeyChar == '.')

@@ -379,7 +379,7 @@ namespace CallaTor.Controls
         /// <param name="e"></param>
         private void txtExpressCost_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if ((e.KeyChar < '0' || e.KeyChar > '9') && e.KeyChar != 8 && e.KeyChar != '.')
+            if ((e.KeyChar < '0' || e.KeyChar > '9') && e.KeyChar != (char)Keys.Back && e.KeyChar != '.')
                 e.Handled = true; 
           
             if (e.KeyChar == '.')

@@ -333,7 +333,7 @@ namespace CallaTor.Helper
             }
             else
             {
-                e.Handled = (e.KeyChar < '0' || e.KeyChar > '9') && e.KeyChar != (char)8;
+                e.Handled = (e.KeyChar < '0' || e.KeyChar > '9') && e.KeyChar != (char)Keys.Back;
             }
         }
 
