@@ -219,7 +219,7 @@ namespace CallaTor.Tests
 
         /// <summary>
         /// 主界面给换货单添加退货、换出商品（可退数量与换出金额的上限有效，改过数量、删过的行也照算），
-        /// 换出金额超过余下退款金额的退货行不能删，再删除换出的那行
+        /// 换出金额超过余下退货金额的退货行不能删，再删除换出的那行；余下的退货足够时可以删
         /// </summary>
         [Fact]
         public void 主界面添加与删除明细()
@@ -270,6 +270,15 @@ namespace CallaTor.Tests
                 Until(() => detail.RowCount == 2);
                 Assert.Contains("删除成功", Ui.Messages);
                 Assert.Equal("退B1×1=0,退B1×1=0", TestDb.Scalar(Lines));
+
+                //换出一顶帽子（30 元）：删去一件 T恤 后仍余 50 元退货，可以删
+                Ui.OnDialog<FrmAddProducts>(p => PickProducts(p, "B9"));
+                Field<BarButtonItem>(main, "barExchangProduct").PerformClick();
+                Until(() => detail.RowCount == 3);
+                detail.FocusedRowHandle = 0;
+                Field<BarButtonItem>(main, "barbDetailDelete").PerformClick();
+                Until(() => detail.RowCount == 2);
+                Assert.Equal("退B1×1=0,换B9×1=0", TestDb.Scalar(Lines));
             });
         }
 
