@@ -470,9 +470,11 @@ namespace CallaTor
                 {
                     int count = 0;//数量
                     int.TryParse(gv_productList.GetRowCellValue(SelectDetail, "申请退换补数量").ToString().Trim(), out count);
-                    double thisMoney = 0;//实际退款金额；换货单的退货行按退回产品的 申请退换补数量×成交单价 计
-                    double.TryParse(gv_productList.GetRowCellValue(SelectDetail, _afterSalesType.Equals("换货") ? "成交单价" : "实际退款金额").ToString().Trim(), out thisMoney);
-                    if (_afterSalesType.Equals("换货")) thisMoney *= count;
+                    double thisMoney = 0;//实际退款金额
+                    double.TryParse(gv_productList.GetRowCellValue(SelectDetail, "实际退款金额").ToString().Trim(), out thisMoney);//实际退款金额
+                    //产品金额：申请退换补数量×成交单价；换货单的退货行也按它与换出产品相比
+                    Func<DataRow, double> goods = row => string.IsNullOrEmpty(row["申请退换补数量"].ToString()) || string.IsNullOrEmpty(row["成交单价"].ToString()) ? 0 : Convert.ToDouble(row["申请退换补数量"].ToString()) * Convert.ToDouble(row["成交单价"].ToString());
+                    if (_afterSalesType.Equals("换货")) thisMoney = goods(gv_productList.GetDataRow(SelectDetail));
                     double returnSum = 0;
                     double exchangeSum = 0;
                     DataRow[] rows = dtQuestionDetail.Select("退换补='退'");
@@ -483,16 +485,15 @@ namespace CallaTor
                     }
                     foreach (DataRow row in rows)
                     {
-                        if (!_afterSalesType.Equals("换货"))
+                        if (_afterSalesType.Equals("换货"))
+                            returnSum += goods(row);
+                        else
                             returnSum += string.IsNullOrEmpty(row["实际退款金额"].ToString()) ? 0 : Convert.ToDouble(row["实际退款金额"].ToString());
-                        else if (!string.IsNullOrEmpty(row["申请退换补数量"].ToString()) && !string.IsNullOrEmpty(row["成交单价"].ToString()))
-                            returnSum += Convert.ToDouble(row["申请退换补数量"].ToString()) * Convert.ToDouble(row["成交单价"].ToString());
                     }
                     rows = dtQuestionDetail.Select("退换补<>'退'");
                     foreach (DataRow row in rows)
                     {
-                        if (!string.IsNullOrEmpty(row["申请退换补数量"].ToString()) && !string.IsNullOrEmpty(row["成交单价"].ToString()))
-                            exchangeSum += Convert.ToDouble(row["申请退换补数量"].ToString()) * Convert.ToDouble(row["成交单价"].ToString());
+                        exchangeSum += goods(row);
                     }
                     if (returnSum - thisMoney < exchangeSum)
                     {
